@@ -9,7 +9,7 @@ public class gameEngine : MonoBehaviour  {
 	public float scalePoints = 32.0f;
 	public float mScale = 1.0f; 
 	
-	public GAMESTATEDATA gameStateData;
+	public global::GAMESTATEDATA gameStateData;
 	
 	public UnitEnemy[] arrayUnitEnemy;
 	public UnitEnemy[] arrayUnitEnemyAir;
@@ -2417,13 +2417,13 @@ public class gameEngine : MonoBehaviour  {
 	
 	private void SaveGameState()
 	{			
-		gameStateData = new GAMESTATEDATA();
+		gameStateData = new global::GAMESTATEDATA();
 		gameStateData.currentIndex = new int[MAX_PATH_LEVEL];
-		gameStateData.TowerData = new GAMESTATEDATA.TOWER_DATA[MAX_TOWERS];
+		gameStateData.TowerData = new global::GAMESTATEDATA.TOWER_DATA[MAX_TOWERS];
 		// The unit table has TIME_WAIT_NEXT_WAVE (330) slots. Ground units keep their array index
 		// (0..299). Air units then take the first free slots after them, so 300 ground plus 30 air
 		// fits exactly.
-		gameStateData.UnitData = new GAMESTATEDATA.UNIT_DATA[TIME_WAIT_NEXT_WAVE];		
+		gameStateData.UnitData = new global::GAMESTATEDATA.UNIT_DATA[TIME_WAIT_NEXT_WAVE];		
 
 		gameStateData.Health = HealthCurrent;
 		gameStateData.Score = scores;
@@ -2875,7 +2875,7 @@ public class gameEngine : MonoBehaviour  {
 		//Если файл открыт, то записываем данные в него используя XML-сериализацию
 		if (fileStream != null) 
 		{
-			System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(GAMESTATEDATA));
+			System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(global::GAMESTATEDATA));
 			try
 			{				
 				serializer.Serialize(fileStream, gameStateData);				
@@ -2903,7 +2903,7 @@ public class gameEngine : MonoBehaviour  {
 			System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open);			
 			if (fileStream != null) 
 			{				
-				System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(GAMESTATEDATA));
+				System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(global::GAMESTATEDATA));
 				try
 				{										
 					System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
@@ -2911,7 +2911,7 @@ public class gameEngine : MonoBehaviour  {
 					// reading the save file.
 					settings.XmlResolver = null;
 					System.Xml.XmlReader reader = System.Xml.XmlReader.Create(fileStream, settings);
-					gameStateData = (GAMESTATEDATA) serializer.Deserialize(reader);					
+					gameStateData = (global::GAMESTATEDATA) serializer.Deserialize(reader);					
 				}
 				finally 
 				{ 
