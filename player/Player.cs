@@ -89,6 +89,7 @@ public partial class Player
 			case "load":
 				Application.LoadLevel(rest);
 				Frame();
+				Frame();
 				break;
 			case "pause":
 				PlayerLoop.Pause();
@@ -107,10 +108,11 @@ public partial class Player
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+	/// <summary>Within the screen and beyond the camera's near plane.</summary>
 	static bool OnScreen(Camera cam, Transform t)
 	{
 		Vector3 p = cam.WorldToScreenPoint(t.position);
-		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height && p.z >= cam.nearClipPlane;
 	}
 
 	/// <summary>A sprite at the same spot and nearer the camera hides its sibling behind.</summary>

@@ -19,8 +19,14 @@ public partial class Player
 			case "LevelScene": PlayerLoop.LoadScene(scene, BuildLevelSelect); break;
 			case "LoadScene": PlayerLoop.LoadScene(scene, BuildLoading); break;
 			default:
+				int level;
+				if (scene.StartsWith("GameScene Level ") && int.TryParse(scene.Substring(16), out level) && level >= 1 && level <= 20)
+				{
+					PlayerLoop.LoadScene(scene, () => BuildGame(level));
+					break;
+				}
 				PlayerLoop.LoadScene(scene, () => { });
-				Debug.Log("scene " + scene + " is not built yet");
+				Debug.Log("scene " + scene + " does not exist");
 				break;
 		}
 	}
@@ -140,9 +146,4 @@ public partial class Player
 		Sprite(Obj("BG", null, 0, 0, 1, null), "loading_bg");
 		Label(Obj("labelInfo", null, 0, -6, 0, null), "");
 	}
-
-	// ---- the game scene's map (filled by the game scene) ----
-
-	static bool InMapObject(GameObject g) { return false; }
-	static void RenderMap(System.Text.StringBuilder sb) { }
 }

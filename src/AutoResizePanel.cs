@@ -169,9 +169,9 @@ public class AutoResizePanel : MonoBehaviour {
 		WSave = Camera.main.orthographicSize * Camera.main.aspect;
 		
 		// Overwrites whatever the inspector holds, so these public values only take effect when
-		// changed after Start.
-		Z_SETTING_PANEL = 1.2f;
-		Z_RIGHT_PANEL = 1.2f;
+		// changed after Start. Both panels start hidden (0), as gameEngine.InitEngine wants them.
+		Z_SETTING_PANEL = 0;
+		Z_RIGHT_PANEL = 0;
 		
 		UpdatePanel();
 	}

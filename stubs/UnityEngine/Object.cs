@@ -35,7 +35,7 @@ namespace UnityEngine
 			}
 			copy.transform.position = position;
 			foreach (var go in copy.SelfAndDescendants()) PlayerLoop.Register(go);
-			foreach (var go in copy.SelfAndDescendants()) foreach (var c in go.components) PlayerLoop.Wake(c as MonoBehaviour);
+			foreach (var go in copy.SelfAndDescendants()) foreach (var c in go.components) PlayerLoop.Add(c);
 			return original is GameObject ? (Object)copy : map[original];
 		}
 		public static T Instantiate<T>(T original) where T : Object
