@@ -122,9 +122,10 @@ public partial class Player
 		return go;
 	}
 
-	static GameObject Collider(string name, Transform parent)
+	/// <summary>A press blocker just in front of its panel's buttons (AutoResizePanel sizes it).</summary>
+	static GameObject Collider(string name, Transform parent, float y, float z)
 	{
-		var go = Obj(name, parent, 0, 0, 0, "CollisionPanel");
+		var go = Obj(name, parent, 0, y, z, "CollisionPanel");
 		Box(go, 1, 1);
 		return go;
 	}
@@ -148,7 +149,7 @@ public partial class Player
 			PanelButton("Button_" + towerKinds[i], p, "tower" + (i + 1) + "_icon_active", engine, "ButtonClick_TOWER_" + towerMessages[i], 2, 2);
 			Label(Obj("label_" + towerKinds[i], p, 0, 0, 0, null), towerPrices[i] + "$");
 		}
-		Collider("ColliderDownPanel", p);
+		Collider("ColliderDownPanel", p, -9.1f, 0.9f);
 		Obj("DownMenuButtons", p, 0, 0, 0, null, typeof(DownMenuButtonsAutoResize));
 		Obj("TowerButtons", p, 0, 0, 0, null, typeof(TowerButtonsAutoResize));
 		return panel;
@@ -160,7 +161,7 @@ public partial class Player
 		var p = Obj("UpPanelHolder", panel.transform, 0, -8.918777f, 0, null).transform;
 		Sprite(Obj("UpPanel", p, 0, 0, 0, null), "up_panel");
 		foreach (var name in new[] { "Label_Health", "Label_Info", "Label_Money", "Label_Wave" }) Label(Obj(name, p, 0, 0, 0, null), "");
-		Collider("ColliderUpPanel", p);
+		Collider("ColliderUpPanel", p, 8.9f, 0.9f);
 		return panel;
 	}
 
@@ -175,7 +176,7 @@ public partial class Player
 		var p = Obj("RightPanelHolder", panel.transform, -x, -4.661053f, -0.3f, null).transform;
 		var bg = Obj("RightBackground", p, 0, 0, 0, null);
 		Sprite(bg, "right_background");
-		Collider("ColliderRightPanel", bg.transform);
+		Collider("ColliderRightPanel", bg.transform, 0, -0.2f);
 		Sprite(Obj("Plate", p, 0, 0, 0, null), "plate");
 		Sprite(Obj("progressUpgrade", p, 0, 0, 0, null), "progressbarUpgrade");
 		Sprite(Obj("progressUpgradeBorder", p, 0, 0, 0, null), "progressbarUpgrade_border");
@@ -217,7 +218,8 @@ public partial class Player
 		return false;
 	}
 
-	/// <summary>Each unit with its map position and health, each tower with its position and stage, then the map's effects by image.</summary>
+	/// <summary>Each unit with its map position and health, each tower with its position and stage,
+	/// the next-wave cursors, then the map's effects by image (positions in map points).</summary>
 	static void RenderMap(StringBuilder sb)
 	{
 		var engine = GameObject.FindGameObjectWithTag("Engine");
@@ -227,6 +229,8 @@ public partial class Player
 			sb.AppendFormat("unit {0} at ({1:F0}, {2:F0}) health {3:F0}/{4:F0}\n", u.UnitName, u.centerFloat.x, u.centerFloat.y, u.HealthCurrent, u.HealthFull);
 		foreach (var t in live.Select(g => g.GetComponent<Tower>()).Where(t => t != null && t.isEnable))
 			sb.AppendFormat("tower {0} at ({1:F0}, {2:F0}) stage {3}\n", t.UnitName, t.centerFloat.x, t.centerFloat.y, t.UpgradeStage);
+		foreach (var c in live.Select(g => g.GetComponent<DrawCursorPath>()).Where(c => c != null))
+			sb.AppendFormat("cursor on path {0} at ({1:F0}, {2:F0})\n", c.PathNumber, c.transform.position.x * 32, c.transform.position.y * 32);
 		var effects = live.Where(g => g.GetComponent<SpriteEffect>() != null).Select(g => g.GetComponent<tk2dAnimatedSprite>())
 			.GroupBy(s => s.clipName.Length > 0 ? s.clipName : s.CurrentSpriteName).Select(grp => grp.Key + " x" + grp.Count()).ToList();
 		if (effects.Count > 0) sb.Append("effects: " + string.Join(", ", effects) + "\n");
