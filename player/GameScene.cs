@@ -227,12 +227,14 @@ public partial class Player
 		var live = PlayerLoop.Objects();
 		foreach (var u in live.Select(g => g.GetComponent<UnitEnemy>()).Where(u => u != null && !u.isRemove))
 			sb.AppendFormat("unit {0} at ({1:F0}, {2:F0}) health {3:F0}/{4:F0}\n", u.UnitName, u.centerFloat.x, u.centerFloat.y, u.HealthCurrent, u.HealthFull);
+		foreach (var u in live.Select(g => g.GetComponent<UnitEnemy>()).Where(u => u != null && u.isRemove && u.sprite != null))
+			sb.AppendFormat("wreck {0} at ({1:F0}, {2:F0})\n", u.sprite.CurrentSpriteName, u.centerFloat.x, u.centerFloat.y);
 		foreach (var t in live.Select(g => g.GetComponent<Tower>()).Where(t => t != null && t.isEnable))
 			sb.AppendFormat("tower {0} at ({1:F0}, {2:F0}) stage {3}\n", t.UnitName, t.centerFloat.x, t.centerFloat.y, t.UpgradeStage);
 		foreach (var c in live.Select(g => g.GetComponent<DrawCursorPath>()).Where(c => c != null))
 			sb.AppendFormat("cursor on path {0} at ({1:F0}, {2:F0})\n", c.PathNumber, c.transform.position.x * 32, c.transform.position.y * 32);
-		var effects = live.Where(g => g.GetComponent<SpriteEffect>() != null).Select(g => g.GetComponent<tk2dAnimatedSprite>())
-			.GroupBy(s => s.clipName.Length > 0 ? s.clipName : s.CurrentSpriteName).Select(grp => grp.Key + " x" + grp.Count()).ToList();
+		var effects = live.Select(g => g.GetComponent<SpriteEffect>()).Where(e => e != null)
+			.GroupBy(e => e.isAnimate ? e.animateName : e.imageName).Select(grp => grp.Key + " x" + grp.Count()).ToList();
 		if (effects.Count > 0) sb.Append("effects: " + string.Join(", ", effects) + "\n");
 	}
 }
