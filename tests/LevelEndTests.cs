@@ -6,15 +6,6 @@ using Xunit;
 
 public class LevelEndTests
 {
-	static gameEngine Engine { get { return GameRun.Find<gameEngine>("Engine"); } }
-
-	static void Place(GameRun run, string kind, float x, float y)
-	{
-		Vector3 b = Camera.main.WorldToScreenPoint(GameObject.Find("Button_" + kind).transform.position);
-		Vector3 t = Camera.main.WorldToScreenPoint(new Vector3(x / 32, y / 32, 0));
-		run.Do("press " + b.x + " " + b.y, "drag " + t.x + " " + t.y, "release", "wait 5");
-	}
-
 	static string Units(string screen) { return string.Join("\n", screen.Split('\n').Where(l => l.StartsWith("unit ") || l.StartsWith("tower ") || l.StartsWith("Label_"))); }
 
 	[Fact]
@@ -24,13 +15,13 @@ public class LevelEndTests
 		GameRun.Data.currentlevel = 5;
 		GameRun.Data.levelState[4] = 1;
 		run.Do("load GameScene Level 5", "wait 30");
-		Place(run, "MachineGun", 900, 950);
-		Place(run, "RocketLauncher", 700, 1150);
-		Place(run, "Flamethrower", 1150, 1100);
-		Place(run, "Nitrogen", 600, 800);
-		for (int i = 0; i < 12 && !Engine.isEndLevel; i++) run.Do("tap Button_Wave", "wait 500");
-		for (int i = 0; i < 300 && !Engine.isEndLevel; i++) run.Do("wait 10");
-		int health = Engine.HealthCurrent, score = Engine.scores;
+		run.Place("MachineGun", 900, 950);
+		run.Place("RocketLauncher", 700, 1150);
+		run.Place("Flamethrower", 1150, 1100);
+		run.Place("Nitrogen", 600, 800);
+		for (int i = 0; i < 12 && !GameRun.Engine.isEndLevel; i++) run.Do("tap Button_Wave", "wait 500");
+		for (int i = 0; i < 300 && !GameRun.Engine.isEndLevel; i++) run.Do("wait 10");
+		int health = GameRun.Engine.HealthCurrent, score = GameRun.Engine.scores;
 		Assert.True(score > health * 100);
 		Assert.Contains("Label_Info: HighScore: " + score, run.Show());
 		Assert.Contains("OpenFeint: score " + score + " on leaderboard 1003456", run.Log);
@@ -54,10 +45,10 @@ public class LevelEndTests
 		run.Do("pause");
 		Assert.False(File.Exists(run.DataPath + "/GameSaveData.binary.medium.1"));
 		run.Do("tap ButtonResumeGame");
-		Place(run, "MachineGun", 930, 780);
-		run.Do("tap Button_Wave", "wait 600");
+		run.Place("MachineGun", 930, 780);
+		run.Do("tap Button_Wave", "wait 600", "tap Button_Options");
 		string before = Units(run.Show());
-		run.Do("tap Button_Options", "tap ButtonExitGameSave", "wait 2");
+		run.Do("tap ButtonExitGameSave", "wait 2");
 		Assert.True(File.Exists(run.DataPath + "/GameSaveData.binary.medium.1"));
 		Assert.Contains("Continue_Button01 [continue_button]", run.Show());
 

@@ -5,39 +5,15 @@ using Xunit;
 
 public class TowerTests
 {
-	static gameEngine Engine { get { return GameRun.Find<gameEngine>("Engine"); } }
-	static UnitEnemy[] Units() { return PlayerLoop.Objects().Select(g => g.GetComponent<UnitEnemy>()).Where(u => u != null && !u.isRemove).ToArray(); }
-	static Tower[] Towers() { return PlayerLoop.Objects().Select(g => g.GetComponent<Tower>()).Where(t => t != null).ToArray(); }
-
-	static string Screen(float x, float y)
-	{
-		Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x / 32, y / 32, 0));
-		return p.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + p.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
-	}
-
-	/// <summary>Presses the tower's button, drags to the map point (in points) and rests there.</summary>
-	static void Drag(GameRun run, string kind, float x, float y)
-	{
-		Vector3 b = Camera.main.WorldToScreenPoint(GameObject.Find("Button_" + kind).transform.position);
-		run.Do("press " + b.x + " " + b.y, "drag " + Screen(x, y));
-	}
-
-	static Tower Place(GameRun run, string kind, float x, float y)
-	{
-		Drag(run, kind, x, y);
-		run.Do("release", "wait 400");
-		return Towers().Single(t => t.centerFloat == new Vector2(x, y) || Vector2.Distance(t.centerFloat, new Vector2(x, y)) < 2);
-	}
-
 	/// <summary>Level 5 with money for any tower, a tower by its path's second turn, and the first
 	/// wave started and walked up to the tower's range.</summary>
 	static Tower Fighting(GameRun run, string kind, float x = 900, float y = 950)
 	{
 		run.Do("load GameScene Level 5", "wait 30");
 		GameObject.Find("Engine").SendMessage("AddMoneyCount", 2000);
-		var tower = Place(run, kind, x, y);
+		var tower = run.Place(kind, x, y);
 		run.Do("tap Button_Wave");
-		for (int i = 0; i < 300 && !Units().Any(u => Vector2.Distance(u.centerFloat, tower.centerFloat) < tower.FireRadius / 2); i++) run.Do("wait 10");
+		for (int i = 0; i < 300 && !GameRun.Units().Any(u => Vector2.Distance(u.centerFloat, tower.centerFloat) < tower.FireRadius / 2); i++) run.Do("wait 10");
 		return tower;
 	}
 
@@ -46,33 +22,33 @@ public class TowerTests
 	{
 		var run = new GameRun();
 		run.Do("load GameScene Level 1", "wait 30");
-		Drag(run, "MachineGun", 1000, 900);
-		var tower = Towers().Single();
+		run.Drag("MachineGun", 1000, 900);
+		var tower = GameRun.Towers().Single();
 		Assert.Equal(tower.radarSuccess, tower.radarLineBase.startColor);
 		Assert.Contains("MapGrid [grid]", run.Show());
-		run.Do("drag " + Screen(1000, 1530));
+		run.Do("drag " + GameRun.Screen(1000, 1530));
 		Assert.Equal(tower.radarError, tower.radarLineBase.startColor);
-		run.Do("drag " + Screen(1000, 900), "release", "wait 1");
+		run.Do("drag " + GameRun.Screen(1000, 900), "release", "wait 1");
 		Assert.Contains("Label_Money: 70$", run.Show());
 		Assert.Contains("tower Minigun at (1000, 900) stage -1", run.Show());
 		run.Do("wait 400");
 		Assert.Contains("tower Minigun at (1000, 900) stage 0", run.Show());
 		Assert.Equal("VOICE_CONSTRUCTION_COMPLETE", Camera.main.GetComponents<AudioSource>()[1].clip.name);
 
-		Drag(run, "MachineGun", 1040, 920);
+		run.Drag("MachineGun", 1040, 920);
 		run.Do("release", "wait 1");
 		Assert.Equal("SOUND_INVALID_SELECTED", Camera.main.GetComponents<AudioSource>()[0].clip.name);
-		Assert.Single(Towers());
+		Assert.Single(GameRun.Towers());
 		Assert.Contains("Label_Money: 70$", run.Show());
 
-		Place(run, "RocketLauncher", 1300, 900);
+		run.Place("RocketLauncher", 1300, 900);
 		Assert.Contains("Label_Money: 20$", run.Show());
 		Assert.Contains("Button_RocketLauncher [tower2_icon_noactive]", run.Show());
-		Drag(run, "RocketLauncher", 1000, 600);
+		run.Drag("RocketLauncher", 1000, 600);
 		run.Do("release", "wait 1");
-		Drag(run, "Howitzer", 1000, 600);
+		run.Drag("Howitzer", 1000, 600);
 		run.Do("release", "wait 1");
-		Assert.Equal(2, Towers().Length);
+		Assert.Equal(2, GameRun.Towers().Length);
 	}
 
 	[Fact]
@@ -98,10 +74,10 @@ public class TowerTests
 	{
 		var run = new GameRun();
 		var tower = Fighting(run, "MachineGun");
-		int money = Engine.MoneyCount;
+		int money = GameRun.Engine.MoneyCount;
 		run.Do("wait 300");
-		Assert.True(Engine.MoneyCount > money);
-		Assert.True(Engine.scores > 0);
+		Assert.True(GameRun.Engine.MoneyCount > money);
+		Assert.True(GameRun.Engine.scores > 0);
 		Assert.Matches("wreck Soldier_destroy_blood0[1-3]", run.Show());
 		Assert.NotEqual(Vector3.zero, tower.lineTrace1.positions[1]);
 	}
@@ -117,9 +93,10 @@ public class TowerTests
 		Assert.All(rockets, w => Assert.Equal("rocket", w.sprite.CurrentSpriteName));
 		Assert.Contains(rockets, w => w.unitEnemyTarget != null && w.TargetCoordinateFloat == w.unitEnemyTarget.centerFloat);
 		for (int i = 0; i < 3; i++) run.Do("tap Button_Wave", "wait 300");
-		Assert.Equal(4, Engine.CurrentWave);
-		for (int i = 0; i < 300 && !Units().Any(u => u.isAir && Vector2.Distance(u.centerFloat, tower.centerFloat) < tower.FireRadius / 2); i++) run.Do("wait 10");
-		var air = Units().First(u => u.isAir);
+		Assert.Equal(4, GameRun.Engine.CurrentWave);
+		for (int i = 0; i < 300 && !GameRun.Units().Any(u => u.isAir && Vector2.Distance(u.centerFloat, tower.centerFloat) < tower.FireRadius / 2); i++) run.Do("wait 10");
+		var air = GameRun.Units().First(u => u.isAir);
+		Assert.Equal(air.imageName + "_shadow", air.GetComponentInChildren<tk2dSprite>().CurrentSpriteName);
 		run.Do("wait 120");
 		Assert.True(air.HealthCurrent < air.HealthFull);
 	}
@@ -130,7 +107,7 @@ public class TowerTests
 		var run = new GameRun();
 		Fighting(run, "Nitrogen");
 		run.Do("wait 30");
-		var frozen = Units().First(u => u.delayCounter > 0);
+		var frozen = GameRun.Units().First(u => u.delayCounter > 0);
 		Assert.Equal(0.65f, frozen.delayFactorCurrent, 2);
 		Assert.Equal(frozen.MaxVelosity * 0.65f, frozen.Velosity, 2);
 		run.Do("wait 600");
@@ -145,7 +122,7 @@ public class TowerTests
 		int most = 0;
 		for (int i = 0; i < 60 && most < 2; i++)
 		{
-			var before = Units().ToDictionary(u => u, u => u.HealthCurrent);
+			var before = GameRun.Units().ToDictionary(u => u, u => u.HealthCurrent);
 			run.Do("wait 3");
 			most = System.Math.Max(most, before.Count(p => p.Key.HealthCurrent < p.Value));
 		}
@@ -158,7 +135,7 @@ public class TowerTests
 		var run = new GameRun();
 		Fighting(run, "Flamethrower");
 		run.Do("wait 30");
-		var burning = Units().First(u => u.flameTime > 0);
+		var burning = GameRun.Units().First(u => u.flameTime > 0);
 		Assert.True(burning.GetComponentsInChildren<ParticleEmitter>()[0].emit);
 		float health = burning.HealthCurrent;
 		run.Do("wait 10");
@@ -174,11 +151,11 @@ public class TowerTests
 		var run = new GameRun();
 		var tower = Fighting(run, "Howitzer");
 		Assert.Equal(360, tower.FireRadiusInside);
-		Engine.createUnitOfUnit(Units().First(), 1, 4);
+		GameRun.Engine.createUnitOfUnit(GameRun.Units().First(), 1, 4);
 		int most = 0;
 		for (int i = 0; i < 1000 && most < 2; i++)
 		{
-			var alive = Units();
+			var alive = GameRun.Units();
 			run.Do("wait 1");
 			most = System.Math.Max(most, alive.Count(u => u.isRemove));
 		}
@@ -191,8 +168,8 @@ public class TowerTests
 	{
 		var run = new GameRun();
 		run.Do("load GameScene Level 1", "wait 30");
-		var gun = Place(run, "MachineGun", 1000, 900);
-		var rocket = Place(run, "RocketLauncher", 1300, 900);
+		var gun = run.Place("MachineGun", 1000, 900);
+		var rocket = run.Place("RocketLauncher", 1300, 900);
 		run.Do("tap " + gun.name);
 		string panel = run.Show();
 		Assert.Contains("labelTowerName: Minigun", panel);
@@ -221,7 +198,7 @@ public class TowerTests
 		run.Do("wait 500");
 		Assert.False(gun.isEnableAbility);
 
-		int money = Engine.MoneyCount;
+		int money = GameRun.Engine.MoneyCount;
 		run.Do("tap " + rocket.name, "tap Button_Sale", "wait 1");
 		Assert.Contains("Label_Money: " + (money + 35) + "$", run.Show());
 		Assert.Matches("effects: .*smoke x1", run.Show());

@@ -5,9 +5,6 @@ using Xunit;
 
 public class WaveTests
 {
-	static gameEngine Engine { get { return GameRun.Find<gameEngine>("Engine"); } }
-	static UnitEnemy[] Units() { return PlayerLoop.Objects().Select(g => g.GetComponent<UnitEnemy>()).Where(u => u != null && !u.isRemove).ToArray(); }
-
 	[Fact]
 	public void WaveButtonStartsWavesThatCountDownAndWarnOfAirRaids()
 	{
@@ -17,8 +14,8 @@ public class WaveTests
 		Assert.Contains("cursor on path 1", run.Show());
 		run.Do("tap Button_Wave", "wait 200");
 		Assert.Contains("Button_Wave [btn_wave_i]", run.Show());
-		Assert.NotEmpty(Units());
-		Assert.All(Units(), u => Assert.Equal(1, u.selectedPath));
+		Assert.NotEmpty(GameRun.Units());
+		Assert.All(GameRun.Units(), u => Assert.Equal(1, u.selectedPath));
 
 		run.Do("wait 3000");
 		string between = run.Show();
@@ -38,7 +35,7 @@ public class WaveTests
 	{
 		var run = new GameRun();
 		run.Do("load GameScene Level 1", "wait 30", "tap Button_Wave", "wait 100");
-		var unit = Units().First();
+		var unit = GameRun.Units().First();
 		Vector2 start = unit.centerFloat;
 		Assert.Equal(49, unit.HealthFull, 0);
 		run.Do("wait 100");
@@ -46,7 +43,7 @@ public class WaveTests
 
 		run.Do("wait 4600");
 		Assert.Contains("Label_Health: Health 14", run.Show());
-		Assert.Empty(Units());
+		Assert.Empty(GameRun.Units());
 	}
 
 	[Fact]
@@ -54,7 +51,7 @@ public class WaveTests
 	{
 		var run = new GameRun();
 		run.Do("load GameScene Level 1", "wait 30", "tap Button_Wave", "wait 100");
-		var unit = Units().First();
+		var unit = GameRun.Units().First();
 		var bar = unit.GetComponentsInChildren<Transform>().Any(t => t.name == "ProgressBarHealth");
 		Assert.False(bar);
 		unit.SendMessage("SubHealthUnitEnemy", 10f);
@@ -72,10 +69,10 @@ public class WaveTests
 	{
 		var run = new GameRun();
 		run.Do("load GameScene Level 1", "wait 30", "tap Button_Wave");
-		Engine.HealthCurrent = 1;
+		GameRun.Engine.HealthCurrent = 1;
 		run.Do("wait 4800");
 		string screen = run.Show();
-		Assert.True(Engine.isEndLevel);
+		Assert.True(GameRun.Engine.isEndLevel);
 		Assert.Contains("Label_Health: Health 0", screen);
 		Assert.Contains("SettingPanel [setting_panel]", screen);
 		Assert.DoesNotContain("unit ", screen);
@@ -93,12 +90,12 @@ public class WaveTests
 
 		run.Do("tap Button_Pause");
 		Assert.Contains("Button_Pause [btn_pause_i]", run.Show());
-		var unit = Units().First();
+		var unit = GameRun.Units().First();
 		Vector2 at = unit.centerFloat;
-		int count = Units().Length;
+		int count = GameRun.Units().Length;
 		run.Do("wait 100");
 		Assert.Equal(at, unit.centerFloat);
-		Assert.Equal(count, Units().Length);
+		Assert.Equal(count, GameRun.Units().Length);
 		run.Do("tap Button_Pause", "tap Button_Options");
 		at = unit.centerFloat;
 		run.Do("wait 100");
@@ -126,7 +123,7 @@ public class WaveTests
 		Assert.Contains("Label_Wave: Wave 1/15", screen);
 		Assert.Contains("Label_Money: 90$", screen);
 		run.Do("tap Button_Wave", "wait 100");
-		Assert.NotEmpty(Units());
+		Assert.NotEmpty(GameRun.Units());
 
 		run.Do("tap Button_Options", "tap ButtonExitGame", "wait 1");
 		Assert.StartsWith("== LevelScene ==", run.Show());
