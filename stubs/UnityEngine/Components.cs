@@ -114,7 +114,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
 		float startTime;
 		bool playing;
 		public bool isPlaying { get { return playing && clip != null && (loop || Time.time < startTime + clip.length); } }
@@ -149,7 +148,7 @@ namespace UnityEngine
 
 	public class TrailRenderer : Renderer
 	{
-		public float time, startWidth, endWidth;
+		public float startWidth, endWidth;
 	}
 
 	public class ParticleEmitter : Component

@@ -59,7 +59,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public bool isStatic;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -145,7 +144,7 @@ namespace UnityEngine
 				if (c.destroyed) continue;
 				Component cc = c is Transform ? new Transform() : c.Clone();
 				cc.gameObject = copy;
-				if (c is Transform) copy.components.Add(cc); else copy.components.Add(cc);
+				copy.components.Add(cc);
 				map[c] = cc;
 			}
 			var t = copy.transform;
@@ -216,8 +215,6 @@ namespace UnityEngine
 				position = p; eulerAngles = e;
 			}
 		}
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 
 		Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 		public Vector3 position
@@ -259,6 +256,5 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

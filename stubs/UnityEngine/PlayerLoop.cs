@@ -189,7 +189,6 @@ namespace UnityEngine
 		public TouchPhase phase;
 		public Vector2 position;
 		public Vector2 deltaPosition;
-		public int fingerId;
 	}
 
 	/// <summary>Input as the player sets it: screen pixels with the origin bottom left.</summary>
@@ -219,7 +218,7 @@ namespace UnityEngine
 		public static void Touches(int n)
 		{
 			touches.Clear();
-			for (int i = 0; i < n; i++) touches.Add(new Touch { phase = TouchPhase.Began, fingerId = i, position = new Vector2(100 + 50 * i, 100) });
+			for (int i = 0; i < n; i++) touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(100 + 50 * i, 100) });
 		}
 		internal static void NextFrame()
 		{

@@ -36,7 +36,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 	public void Play(string name) { clipName = name; Play(); }
 	public void Play() { playing = true; endTime = Time.time + ClipTime; }
 	public void Stop() { playing = false; }
-	public bool isPlaying { get { return playing; } }
 
 	void Update()
 	{
