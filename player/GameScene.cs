@@ -57,8 +57,7 @@ public partial class Player
 
 	static GameObject SoundChild(Transform parent)
 	{
-		var go = Obj("SoundExplosion", parent, 0, 0, 0, null, typeof(AudioSource), typeof(SoundExplosion));
-		return go;
+		return Obj("SoundExplosion", parent, 0, 0, 0, null, typeof(AudioSource), typeof(SoundExplosion));
 	}
 
 	GameObject UnitPrefab()

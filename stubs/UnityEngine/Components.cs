@@ -65,7 +65,7 @@ namespace UnityEngine
 			hit = new RaycastHit();
 			if (!enabled || destroyed || !gameObject.activeInHierarchy) return false;
 			Vector3 mid = transform.TransformPoint(center);
-			Vector3 half = Vector3.Scale(size, Scale(transform)) * 0.5f;
+			Vector3 half = Vector3.Scale(size, transform.lossyScale) * 0.5f;
 			float tmin = 0, tmax = distance;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { mid.x - Math.Abs(half.x), mid.y - Math.Abs(half.y), mid.z - Math.Abs(half.z) };
@@ -83,7 +83,6 @@ namespace UnityEngine
 			hit.collider = this;
 			return true;
 		}
-		static Vector3 Scale(Transform t) { return t.parent == null ? t.localScale : Vector3.Scale(Scale(t.parent), t.localScale); }
 	}
 
 	public static class Physics

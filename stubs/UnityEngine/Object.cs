@@ -38,10 +38,6 @@ namespace UnityEngine
 			foreach (var go in copy.SelfAndDescendants()) foreach (var c in go.components) PlayerLoop.Add(c);
 			return original is GameObject ? (Object)copy : map[original];
 		}
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate(original, (original as GameObject ?? ((Component)(Object)original).gameObject).transform.position, Quaternion.identity);
-		}
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { if (obj) PlayerLoop.ScheduleDestroy(obj, Time.time + t); }
 		public static void DontDestroyOnLoad(Object obj)
@@ -216,7 +212,7 @@ namespace UnityEngine
 			}
 		}
 
-		Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
+		internal Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 		public Vector3 position
 		{
 			get { return parentT == null ? localPosition : parentT.TransformPoint(localPosition); }
