@@ -88,9 +88,10 @@ public class DataManager : MonoBehaviour {
 									PathFileGameStateData = Application.persistentDataPath + PathFileGameStateData; 
 					}
 					
-					// First run: create the empty file first because SaveGameData opens it with
+					// First run, or a file that cannot be loaded (empty, cut short or holding other
+					// types): create the empty file first because SaveGameData opens it with
 					// FileMode.Open, which fails if it does not exist.
-					if (!File.Exists (PathFileData)) 
+					if (!File.Exists (PathFileData) || !LoadGameData())
 					{
 						FileStream file = null;
 						file = new FileStream (PathFileData, FileMode.Create);
@@ -155,8 +156,6 @@ public class DataManager : MonoBehaviour {
 						isSaveStateEnable = true;
 
 						SaveGameData();
-				} else {
-						LoadGameData();
 				}
 				
       
@@ -227,9 +226,9 @@ public class DataManager : MonoBehaviour {
 				}
 				catch (SerializationException) 
 				{
-					// Rethrown, so a corrupt file stops Awake with the stream still closed by
-					// finally.
-					throw;
+					// A corrupt file loads nothing; Awake then writes the defaults over it. The
+					// stream is still closed by finally.
+					return false;
 				} 
 				finally 
 				{

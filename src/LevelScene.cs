@@ -399,8 +399,11 @@ public class LevelScene : MonoBehaviour
 				
 				if(isMoved){
 					// This reads the icon nearest the centre on every frame of the glide, so
-					// currentlevel follows the visible icon before the strip stops.
+					// currentlevel follows the visible icon before the strip stops. The level
+					// being left hides its Continue button first.
 					iObject = GetNumberObjectCenterIcon();
+					if(dataManager.currentlevel != iObject+1)
+						setPlayButton(false);
 					dataManager.currentlevel = iObject+1;
 					// Near either bound the glide is forced to +Velosity so it moves back inside
 					// the range.

@@ -1218,9 +1218,8 @@ public class gameEngine : MonoBehaviour  {
 			return;
 		}
 		
-		// Health counts as game over only at exactly 0. SubHealth can push it below 0, and then
-		// this check never fires.
-		if (HealthCurrent == 0)
+		// Health at or below 0 is game over; SubHealth can push it below 0.
+		if (HealthCurrent <= 0)
 		{
 			isEndLevel = true;
 			RemoveAllElementsOnMap();

@@ -1,6 +1,5 @@
 // Jobs 1-4 and 14: the splash screen, main menu, level select, loading screen and the settings file.
 using System.IO;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -43,14 +42,21 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void SettingsFileWithAnotherTypeIsRefused()
+	public void SettingsFileWithAnotherTypeOrNoDataIsRefusedForTheDefaults()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-test-bad-" + System.Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		using (var f = File.Create(Path.Combine(dir, "UserData.bin")))
-			new BinaryFormatter().Serialize(f, new System.Collections.Generic.List<string> { "x" });
-		var run = new GameRun(dir);
-		Assert.Throws<SerializationException>(() => run.ToLevelSelect());
+		foreach (bool empty in new[] { false, true })
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "game-test-bad-" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string file = Path.Combine(dir, "UserData.bin");
+			using (var f = File.Create(file))
+				if (!empty) new BinaryFormatter().Serialize(f, new System.Collections.Generic.List<string> { "x" });
+			Assert.StartsWith("== LevelScene ==", new GameRun(dir).ToLevelSelect().Show());
+			Assert.Equal(1, GameRun.Data.currentlevel);
+			Assert.Equal(0.7f, GameRun.Data.levelDifficultyValue);
+			using (var f = File.OpenRead(file))
+				Assert.IsType<GAMEDATA>(new BinaryFormatter().Deserialize(f));
+		}
 	}
 
 	[Fact]
@@ -73,9 +79,12 @@ public class MenuTests
 		Assert.DoesNotContain("Continue_Button02", run.Show());
 		Assert.Contains("Easy_Button [easy_but_press]", run.Show());
 		Assert.Contains("Medium_Button [medium_but]", run.Show());
+		run.Do("tap Medium_Button");
+		Assert.Contains("Continue_Button02 [continue_button]", run.Show());
 
 		run.Do("press 512 384", "drag 400 384", "release", "wait 40");
 		Assert.Equal(3, GameRun.Data.currentlevel);
+		Assert.Null(GameObject.Find("Continue_Button02"));
 		Assert.Contains("SpriteIcon03 [lock_icon]", run.Show());
 		Assert.DoesNotContain("SpriteAward03", run.Show());
 	}

@@ -76,6 +76,13 @@ public class WaveTests
 		Assert.Contains("Label_Health: Health 0", screen);
 		Assert.Contains("SettingPanel [setting_panel]", screen);
 		Assert.DoesNotContain("unit ", screen);
+
+		run.Do("load GameScene Level 1", "wait 30");
+		GameRun.Engine.HealthCurrent = 1;
+		GameRun.Engine.SendMessage("SubHealth", 3);
+		run.Do("wait 5");
+		Assert.True(GameRun.Engine.isEndLevel);
+		Assert.Contains("SettingPanel [setting_panel]", run.Show());
 	}
 
 	[Fact]
