@@ -94,7 +94,7 @@ public class SpriteAnimateEffect : MonoBehaviour {
 				
 		// Only static sprites are recoloured; animated ones keep their colour.
 		if( !isAnimate && duration == 0 ){
-			sprite.color = new Color(r,g,b,a);
+			sprite.color = new Color(r/255f,g/255f,b/255f,a/255f);
 		}
 		
 		

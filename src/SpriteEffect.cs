@@ -69,9 +69,8 @@ public class SpriteEffect : MonoBehaviour {
 					timeStamp = 0;	
 					Destroy(gameObject);
 				}
-				// Fades 0.01 per frame, so reaching zero from 1 takes 100 frames whatever
-				// durationFade is.
-				alpha -= 0.01f;
+				// Fades from 1 to 0 over durationFade seconds.
+				alpha = 1.0f - (delta - duration) / durationFade;
 				sprite.color = new Color(1,1,1,alpha);
 			}
 		}

@@ -758,9 +758,7 @@ public class Tower : MonoBehaviour
         {
             phase = 6.2831855f;
             raduisSize = (((FireRadiusInside / 2f) / scalePoints)) / 2f;
-            // This sets the width on the outer ring, not the inner one, so the outer ring ends up
-            // with the inner ring's width whenever the inner ring exists.
-            radarLine.SetWidth(raduisSize, raduisSize);
+            radarLineInside.SetWidth(raduisSize, raduisSize);
             count = 359;
             radius = (FireRadiusInside / 2f) / scalePoints;
             radius = (radius - (raduisSize / 2f));

@@ -662,7 +662,7 @@ public class UnitEnemy : MonoBehaviour
 				if(!isRemove)
 				{
 					centerFloat = TargetCoordinateFloat;
-					transform.position = centerFloat;
+					myTransform.position = new Vector3(centerFloat.x / scalePoints, centerFloat.y / scalePoints, zLayer);
 					removeUnitEnemy(false);
 					return;
 				}
