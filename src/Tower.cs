@@ -6,8 +6,8 @@ public class Tower : MonoBehaviour
     private const float PHASE_COUNT_SEGMENTS = 359f;
     private const float PHASE_VELOSITY = 100f;
     private const float EPSILON = 0.0001f;
-    private const float M_PI = 3.1415927f;
-    private const float M_PI_2 = 1.5707964f;
+    private const float M_PI = (float)Math.PI;
+    private const float M_PI_2 = M_PI / 2f;
     private const int UPGRADE_STATUS_FREE = 0;
     private const int UPGRADE_STATUS_BEGIN = 1;
     private const int UPGRADE_STATUS_PROCESS = 2;
@@ -228,9 +228,9 @@ public class Tower : MonoBehaviour
         lineTrace1 = null;
         lineTrace2 = null;
         LineRenderer[] components = GetComponentsInChildren<LineRenderer>();
-        phase = 6.2831855f;
-        phase_step = 0.01750191f;
-        phase_step_velosity = 0.06283186f;
+        phase = 2f * M_PI;
+        phase_step = 2f * M_PI / PHASE_COUNT_SEGMENTS;
+        phase_step_velosity = 2f * M_PI / PHASE_VELOSITY;
         phaseAbility = phase;
         accelerationTowerRotation = 0f;
         angleVelosity = 0f;
@@ -251,14 +251,14 @@ public class Tower : MonoBehaviour
         isDelete = false;
         UnitName = string.Empty;
         unitEnemyTarget = null;
-        lightningPoints = new Vector2[UNIT_TYPE_10];
+        lightningPoints = new Vector2[10];
         lightningPointsCount = 0;
         FireCounterWait = 0;
         soundFXCounter = 0;
         maxUpdateProgress = 0;
         counterUpdateProgress = 0;
         isRotateHideTarget = true;
-        typeSearchTarget = 1;
+        typeSearchTarget = TYPE_SEARCH_TARGET_DISTANCE;
         flameCounterTarget = 0;
         currentPipe = 0;
         TimeIceFlame = 0;
@@ -273,24 +273,24 @@ public class Tower : MonoBehaviour
         isRemove = false;
         UpgradeStage = -1;
         MaxUpgradeValue = 4;
-        isUpgrade = 0;
+        isUpgrade = UPGRADE_STATUS_FREE;
         isNextTarget = false;
         isBusy = false;
         isRotate = false;
         FireCounter = 0;
         // The first AudioSource loops the fire sound. The second, when present, plays one-shot
         // effects.
-        AudioSource[] audioSouces = GetComponents<AudioSource>();
-        if ((audioSouces != null) && (audioSouces.Length > 0))
+        AudioSource[] audioSources = GetComponents<AudioSource>();
+        if ((audioSources != null) && (audioSources.Length > 0))
         {
-            sndFire = audioSouces[0];
+            sndFire = audioSources[0];
             sndFire.clip = SOUND_TOWER_FIRE;
             sndFire.Play();
             sndFire.Stop();
             sndFire.loop = true;
-            if (audioSouces.Length > 1)
+            if (audioSources.Length > 1)
             {
-                sndFX = audioSouces[1];
+                sndFX = audioSources[1];
             }
         }
         switch (UnitType)
@@ -302,12 +302,12 @@ public class Tower : MonoBehaviour
                     lineTrace2 = components[2];
                 }
                 UnitName = "Minigun";
-                Price = UNIT_TYPE_20;
+                Price = 20;
                 baseRadius = 32f;
                 animationName = "TOWER_MACHINE_GUN_0";
                 towerMountName = "tower1_platform_upgrade";
                 towerName = "tower1_upgrade";
-                PowerView = TOWER_TYPE_BASE;
+                PowerView = 100;
                 FireRadius = 240f;
                 FireRadiusInside = 0f;
                 FireRadiusWeapon = 0f;
@@ -373,10 +373,10 @@ public class Tower : MonoBehaviour
 
             case TOWER_FLAMETHROWER:
                 {
-                    ParticleEmitter[] emmiters = GetComponentsInChildren<ParticleEmitter>();
-                    particleFlamethrower = emmiters[0];
+                    ParticleEmitter[] emitters = GetComponentsInChildren<ParticleEmitter>();
+                    particleFlamethrower = emitters[0];
                     particleFlamethrower.emit = false;
-                    particleFlamethrowerSmoke = emmiters[1];
+                    particleFlamethrowerSmoke = emitters[1];
                     particleFlamethrowerSmoke.emit = false;
                     UnitName = "Flamethrower";
                     Price = 120;
@@ -439,7 +439,7 @@ public class Tower : MonoBehaviour
                 particleFlamethrower = GetComponentInChildren<ParticleEmitter>();
                 particleFlamethrower.emit = false;
                 UnitName = "Liquid Nitrogen";
-                Price = TIMEOUT_GAME_FRAME;
+                Price = 30;
                 baseRadius = 32f;
                 animationName = null;
                 towerMountName = "tower4_platform_upgrade";
@@ -450,7 +450,7 @@ public class Tower : MonoBehaviour
                 FireRadius = 190f;
                 FireRadiusInside = 0f;
                 FireRadiusWeapon = 60f;
-                FireInterval = UNIT_TYPE_10;
+                FireInterval = 10;
                 PowerFull = 0f;
                 PowerCurrent = PowerFull;
                 WeaponVelosity = 0f;
@@ -458,7 +458,7 @@ public class Tower : MonoBehaviour
                 accelerationTowerRotation = 0.5f;
                 frozenVelosity = 0.65f;
                 PowerBurn = 0f;
-                TimeIceFlame = UNIT_TYPE_23;
+                TimeIceFlame = 23;
                 CountShots = 0;
                 break;
         }
@@ -540,8 +540,8 @@ public class Tower : MonoBehaviour
         button.targetScale = 1f;
         spriteMount = Instantiate(mountPrefab[mountNumberPrefab], new Vector3(transform.position.x, transform.position.y, Z_LAYER_TOWER_MOUNT), Quaternion.identity) as GameObject;
         spriteMount.transform.parent = transform;
-        tk2dSprite component = spriteMount.GetComponent<tk2dSprite>();
-        component.spriteId = component.GetSpriteIdByName(towerMountName + "0");
+        tk2dSprite mountSprite = spriteMount.GetComponent<tk2dSprite>();
+        mountSprite.spriteId = mountSprite.GetSpriteIdByName(towerMountName + "0");
         // The mount prefab's emitters are reordered so that slots 0 to 2 are the "ability ready"
         // ring and slots 3 to 5 are the "ability active" ring. Both setTowerAbility and
         // restoreTowerAbility depend on that split. The prefab must provide at least six emitters.
@@ -613,7 +613,7 @@ public class Tower : MonoBehaviour
 
             case TOWER_FLAMETHROWER:
                 TimeIceFlame *= 4;
-                PowerCurrent *= STREAK_WIDTH_UNIT_DEFAULT;
+                PowerCurrent *= 10f;
                 break;
         }
         // The boost lasts MaxCounterAbility (200) calls of restoreTowerAbility, which runs once
@@ -731,13 +731,13 @@ public class Tower : MonoBehaviour
     /// </summary>
     public void setTowerRadius()
     {
-        float phase = 6.2831855f;
-        float raduisSize = (((FireRadius / 2f) / scalePoints)) / 2f;
-        radarLine.SetWidth(raduisSize, raduisSize);
+        float phase = 2f * M_PI;
+        float radiusSize = (((FireRadius / 2f) / scalePoints)) / 2f;
+        radarLine.SetWidth(radiusSize, radiusSize);
         Vector3 Position = new Vector3();
         int count = 359;
         float radius = (FireRadius / 2f) / scalePoints;
-        radius = (radius - (raduisSize / 2f));
+        radius = (radius - (radiusSize / 2f));
         // phase_step (about one degree) times 360 steps closes the circle. The last step is
         // shortened by 1.7 so the line's ends overlap less where it meets itself.
         float phase_step_value = phase_step;
@@ -756,12 +756,12 @@ public class Tower : MonoBehaviour
         }
         if (radarLineInside != null)
         {
-            phase = 6.2831855f;
-            raduisSize = (((FireRadiusInside / 2f) / scalePoints)) / 2f;
-            radarLineInside.SetWidth(raduisSize, raduisSize);
+            phase = 2f * M_PI;
+            radiusSize = (((FireRadiusInside / 2f) / scalePoints)) / 2f;
+            radarLineInside.SetWidth(radiusSize, radiusSize);
             count = 359;
             radius = (FireRadiusInside / 2f) / scalePoints;
-            radius = (radius - (raduisSize / 2f));
+            radius = (radius - (radiusSize / 2f));
             for (int index = 0; index <= count; index++)
             {
                 phase = (phase - phase_step);
@@ -780,7 +780,7 @@ public class Tower : MonoBehaviour
     /// </summary>
     public void setTowerBaseRadius()
     {
-        float phase = 6.2831855f;
+        float phase = 2f * M_PI;
         radarLineBase.SetWidth(0.5f, 0.5f);
         Vector3 Position = new Vector3();
         int count = 359;
@@ -834,7 +834,7 @@ public class Tower : MonoBehaviour
         {
             // After an upgrade the "NN%" label fades out by 0.01 alpha per frame, about 100
             // frames, and is then cleared.
-            if ((isUpgrade == 0) && (labelUpgradeStatus.text.Length != 0))
+            if ((isUpgrade == UPGRADE_STATUS_FREE) && (labelUpgradeStatus.text.Length != 0))
             {
                 labelUpgradeStatus.color = new Color(0.92156863f, 0.8627451f, 0.56078434f, labelUpgradeStatusAlpha);
                 labelUpgradeStatusAlpha -= 0.01f;
@@ -848,7 +848,7 @@ public class Tower : MonoBehaviour
             {
                 if (isShowRadius)
                 {
-                    if (isUpgrade == 0)
+                    if (isUpgrade == UPGRADE_STATUS_FREE)
                     {
                         // The sweeping radar trail spans from the tower's footprint to the edge of
                         // its range. The sweep position advances 0.0628 rad per frame, one full
@@ -858,7 +858,7 @@ public class Tower : MonoBehaviour
                         phase -= phase_step_velosity;
                         if (phase < 0f)
                         {
-                            phase = 6.2831855f;
+                            phase = 2f * M_PI;
                         }
                         Vector3 pos;
                         pos.x = (Mathf.Cos(phase));
@@ -885,7 +885,7 @@ public class Tower : MonoBehaviour
                         radarLineInside.gameObject.active= true;
                     }
                 }
-                else if (isUpgrade == 0)
+                else if (isUpgrade == UPGRADE_STATUS_FREE)
                 {
                     radarLine.gameObject.active = false;
                     // With radii hidden, footprint rings still show while any tower is selected,
@@ -916,22 +916,22 @@ public class Tower : MonoBehaviour
                         isLightningStatus = 2;
                         if (lightningPointsCount == 2)
                         {
-                            Vector3 start2 = new Vector3(lightningPoints[0].x / scalePoints, lightningPoints[0].y / scalePoints, Z_LAYER_SPARKS);
-                            Vector3 end2 = new Vector3(lightningPoints[1].x / scalePoints, lightningPoints[1].y / scalePoints, Z_LAYER_SPARKS);
-                            lineTrace1.SetPosition(0, start2);
-                            lineTrace1.SetPosition(1, end2);
+                            Vector3 start1 = new Vector3(lightningPoints[0].x / scalePoints, lightningPoints[0].y / scalePoints, Z_LAYER_SPARKS);
+                            Vector3 end1 = new Vector3(lightningPoints[1].x / scalePoints, lightningPoints[1].y / scalePoints, Z_LAYER_SPARKS);
+                            lineTrace1.SetPosition(0, start1);
+                            lineTrace1.SetPosition(1, end1);
                             lineTrace1.gameObject.active = true;
                         }
                         if (lightningPointsCount == 4)
                         {
-                            Vector3 start2 = new Vector3(lightningPoints[0].x / scalePoints, lightningPoints[0].y / scalePoints, Z_LAYER_SPARKS);
-                            Vector3 end2 = new Vector3(lightningPoints[1].x / scalePoints, lightningPoints[1].y / scalePoints, Z_LAYER_SPARKS);
-                            Vector3 start3 = new Vector3(lightningPoints[2].x / scalePoints, lightningPoints[2].y / scalePoints, Z_LAYER_SPARKS);
-                            Vector3 end3 = new Vector3(lightningPoints[3].x / scalePoints, lightningPoints[3].y / scalePoints, Z_LAYER_SPARKS);
-                            lineTrace1.SetPosition(0, start2);
-                            lineTrace1.SetPosition(1, end2);
-                            lineTrace2.SetPosition(0, start3);
-                            lineTrace2.SetPosition(1, end3);
+                            Vector3 start1 = new Vector3(lightningPoints[0].x / scalePoints, lightningPoints[0].y / scalePoints, Z_LAYER_SPARKS);
+                            Vector3 end1 = new Vector3(lightningPoints[1].x / scalePoints, lightningPoints[1].y / scalePoints, Z_LAYER_SPARKS);
+                            Vector3 start2 = new Vector3(lightningPoints[2].x / scalePoints, lightningPoints[2].y / scalePoints, Z_LAYER_SPARKS);
+                            Vector3 end2 = new Vector3(lightningPoints[3].x / scalePoints, lightningPoints[3].y / scalePoints, Z_LAYER_SPARKS);
+                            lineTrace1.SetPosition(0, start1);
+                            lineTrace1.SetPosition(1, end1);
+                            lineTrace2.SetPosition(0, start2);
+                            lineTrace2.SetPosition(1, end2);
                             lineTrace1.gameObject.active = true;
                             lineTrace2.gameObject.active = true;
                         }
@@ -994,7 +994,7 @@ public class Tower : MonoBehaviour
                             lineTrace5.gameObject.active = true;
                             lineTrace6.gameObject.active = false;
                         }
-                        if (lightningPointsCount == UNIT_TYPE_10)
+                        if (lightningPointsCount == 10)
                         {
                             lightningDraw(lightningPoints[0], lightningPoints[1], 1, 2, lineTrace2);
                             lightningDraw(lightningPoints[2], lightningPoints[3], 1, 1, lineTrace3);
@@ -1117,7 +1117,7 @@ public class Tower : MonoBehaviour
         {
             setUpgradeProgressTower();
         }
-        if (isUpgrade != 0)
+        if (isUpgrade != UPGRADE_STATUS_FREE)
         {
             return;
         }
@@ -1127,7 +1127,7 @@ public class Tower : MonoBehaviour
         }
         if (isBusy && !isRotate)
         {
-            wathTowerToUnitEnemy();
+            watchTowerToUnitEnemy();
         }
         updateUnitFireCounter();
         if (!isBusy && !isRotate)
@@ -1142,7 +1142,7 @@ public class Tower : MonoBehaviour
             if (checkTarget())
             {
                 direction = getDirectionUnitTarget(unitEnemyTarget);
-                angleTower = (direction * 57.29578f);
+                angleTower = (direction * Mathf.Rad2Deg);
                 vectorVelosity = unitEnemyTarget.centerFloat;
                 angleVelosity = (angleVelosity + accelerationTowerRotation);
                 if (angleVelosity > MAX_SPEED_ANGLE_STEP_TOWER_ROTATION)
@@ -1159,7 +1159,7 @@ public class Tower : MonoBehaviour
         }
                 // When within one step the tower snaps to the exact angle and stops rotating. The
                 // step below still runs on that tick, so the final angle ends up one step past the
-                // target. Wathing on the next tick reassigns it.
+                // target. Watching on the next tick reassigns it.
                 if (gEngine.absf(r) < step)
                 {
                     spriteAngleTower = angleTower;
@@ -1272,7 +1272,7 @@ public class Tower : MonoBehaviour
             if (counterUpdateProgress == maxUpdateProgress)
             {
                 gEngine.towerFx.Stop();
-                isUpgrade = 0;
+                isUpgrade = UPGRADE_STATUS_FREE;
                 upgradeTower();
                 setTowerRadius();
                 setTowerBaseRadius();
@@ -1385,8 +1385,8 @@ public class Tower : MonoBehaviour
                 animationName = "TOWER_HOWITZER_" + UpgradeStage;
                 break;
         }
-        var mountFx = spriteMount.GetComponent<tk2dSprite>();
-        mountFx.spriteId = mountFx.GetSpriteIdByName(towerMountName + UpgradeStage);
+        tk2dSprite mountSprite = spriteMount.GetComponent<tk2dSprite>();
+        mountSprite.spriteId = mountSprite.GetSpriteIdByName(towerMountName + UpgradeStage);
 
         sprite.spriteId = sprite.GetSpriteIdByName(towerName + UpgradeStage);
     }
@@ -1397,7 +1397,7 @@ public class Tower : MonoBehaviour
     /// The mortar always drops it, the gun resets its animation, and a rocket salvo in progress is
     /// released.
     /// </summary>
-    private void wathTowerToUnitEnemy()
+    private void watchTowerToUnitEnemy()
     {
         if (checkTarget())
         {
@@ -1409,12 +1409,12 @@ public class Tower : MonoBehaviour
                     case TOWER_MACHINE_GUN:
                     case TOWER_ROCKET_LAUNCHER:
                     case TOWER_HOWITZER:
-                        spriteAngleTower = (direction * 57.29578f);
+                        spriteAngleTower = (direction * Mathf.Rad2Deg);
                         break;
 
                     case TOWER_NITROGEN:
                     case TOWER_FLAMETHROWER:
-                        spriteAngleTower = (direction * 57.29578f);
+                        spriteAngleTower = (direction * Mathf.Rad2Deg);
                         setDirectionFlame(unitEnemyTarget.centerFloat);
                         break;
                 }
@@ -1515,7 +1515,7 @@ public class Tower : MonoBehaviour
                     {
                         if (UnitType == TOWER_ROCKET_LAUNCHER)
                         {
-                            unitTarget = searchTowerTargetNearestAngel(true);
+                            unitTarget = searchTowerTargetNearestAngle(true);
                             if (unitTarget == null)
                             {
                                 unitTarget = searchTowerTargetNearest(true);
@@ -1523,7 +1523,7 @@ public class Tower : MonoBehaviour
                         }
                         if (unitTarget == null)
                         {
-                            unitTarget = searchTowerTargetNearestAngel(false);
+                            unitTarget = searchTowerTargetNearestAngle(false);
                         }
                         if (unitTarget == null)
                         {
@@ -1568,7 +1568,7 @@ public class Tower : MonoBehaviour
                 FireRadius = FireRadius * TOWER_SPY_RADIUS_COEFF;
                 if (UnitType == TOWER_ROCKET_LAUNCHER)
                 {
-                    unitTarget = searchTowerTargetNearestAngel(true);
+                    unitTarget = searchTowerTargetNearestAngle(true);
                     if (unitTarget == null)
                     {
                         unitTarget = searchTowerTargetNearest(true);
@@ -1576,7 +1576,7 @@ public class Tower : MonoBehaviour
                 }
                 if (unitTarget == null)
                 {
-                    unitTarget = searchTowerTargetNearestAngel(false);
+                    unitTarget = searchTowerTargetNearestAngle(false);
                 }
                 if (unitTarget == null)
                 {
@@ -1632,14 +1632,13 @@ public class Tower : MonoBehaviour
                             restoreOriginalTower();
                         }
                         isRotate = true;
-                        float directionNew = getDirectionUnitTarget(unitTarget);
-                        direction = directionNew;
-                        angleTower = (direction * 57.29578f);
+                        direction = getDirectionUnitTarget(unitTarget);
+                        angleTower = (direction * Mathf.Rad2Deg);
                         angleVelosity = 0f;
                     }
                     else
                     {
-                        spriteAngleTower = (direction * 57.29578f);
+                        spriteAngleTower = (direction * Mathf.Rad2Deg);
                         direction = getDirectionUnitTarget(unitTarget);
                         setDirectionFlame(unitTarget.centerFloat);
                         if (hideTarget)
@@ -1740,7 +1739,7 @@ public class Tower : MonoBehaviour
     /// wrapped to -180..180, rather than by distance. Units already doomed by in-flight shots are
     /// skipped.
     /// </summary>
-    private UnitEnemy searchTowerTargetNearestAngel(bool isAir)
+    private UnitEnemy searchTowerTargetNearestAngle(bool isAir)
     {
         UnitEnemy[] unitEnemyArray;
         if (isAir)
@@ -1786,7 +1785,7 @@ public class Tower : MonoBehaviour
                 {
                     speedMaxLast = speedMax;
                     float directionUnit = getDirectionUnitTarget(unitEnemyTest);
-                    float distance = ((directionUnit * 57.29578f) - spriteAngleTower);
+                    float distance = ((directionUnit * Mathf.Rad2Deg) - spriteAngleTower);
                     while (distance > 180f){
             distance -= 360f;
         }
@@ -1974,18 +1973,18 @@ public class Tower : MonoBehaviour
                     // Each ricochet clip has a 1-in-20 chance per shot. A blood sound is tried
                     // only when no ricochet was chosen this shot and sndFX is idle, so the two
                     // kinds never cut each other off.
-                    randomSound = UnityEngine.Random.Range(0, UNIT_TYPE_20);
-                    if (randomSound == UNIT_TYPE_1)
+                    randomSound = UnityEngine.Random.Range(0, 20);
+                    if (randomSound == 1)
                     {
                         sndFX.clip = gEngine.SOUND_RICOCHET1;
                         sndFX.Play();
                     }
-                    if (randomSound == UNIT_TYPE_2)
+                    if (randomSound == 2)
                     {
                         sndFX.clip = gEngine.SOUND_RICOCHET2;
                         sndFX.Play();
                     }
-                    if (randomSound == UNIT_TYPE_3)
+                    if (randomSound == 3)
                     {
                         sndFX.clip = gEngine.SOUND_RICOCHET3;
                         sndFX.Play();
@@ -1994,7 +1993,7 @@ public class Tower : MonoBehaviour
                 sprite.Play(animationName);
                 if ((unitTarget.UnitType == UNIT_TYPE_1) || (unitTarget.UnitType == UNIT_TYPE_2))
                 {
-                    if (gEngine.dataManager.isSound && (randomSound != UNIT_TYPE_1) && (randomSound != UNIT_TYPE_2) && (randomSound != UNIT_TYPE_3) && !sndFX.isPlaying)
+                    if (gEngine.dataManager.isSound && (randomSound != 1) && (randomSound != 2) && (randomSound != 3) && !sndFX.isPlaying)
                     {
                         randomSound = UnityEngine.Random.Range(0, 7);
                         switch (randomSound)
@@ -2050,7 +2049,7 @@ public class Tower : MonoBehaviour
                     spriteSparks[0].SendMessage("Stop", SendMessageOptions.DontRequireReceiver);
                     spriteSparks[0].SendMessage("Play", SendMessageOptions.DontRequireReceiver);
                 }
-                if ((UpgradeStage == 1) || (UpgradeStage == UNIT_TYPE_2) || (UpgradeStage == UNIT_TYPE_3) || (UpgradeStage == UNIT_TYPE_4))
+                if ((UpgradeStage == 1) || (UpgradeStage == 2) || (UpgradeStage == 3) || (UpgradeStage == 4))
                 {
                     Vector2 start1;
                     Vector2 end1;
@@ -2145,15 +2144,15 @@ public class Tower : MonoBehaviour
                     countTimer--;
                     if (countTimer != 0)
                     {
-                        FireCounter = (int)(FireInterval / TOWER_SPY_RADIUS_COEFF / 5f);
+                        FireCounter = (int)(FireInterval / 1.5f / 5f);
                     }
                 }
-                GameObject weaponObject2 = Instantiate(weaponPrefab, new Vector3(0f, 0f, -6f), Quaternion.identity) as GameObject;
-                weaponObject2.transform.parent = transform;
-                Weapon weaponLauncher2 = weaponObject2.GetComponent<Weapon>();
-                weaponLauncher2.tower = GetComponent<Tower>();
-                weaponLauncher2.unitEnemyTarget = unitEnemyTarget;
-                weaponLauncher2.TargetCoordinateFloat = unitTarget.centerFloat;
+                GameObject rocketObject = Instantiate(weaponPrefab, new Vector3(0f, 0f, -6f), Quaternion.identity) as GameObject;
+                rocketObject.transform.parent = transform;
+                Weapon weaponRocket = rocketObject.GetComponent<Weapon>();
+                weaponRocket.tower = GetComponent<Tower>();
+                weaponRocket.unitEnemyTarget = unitEnemyTarget;
+                weaponRocket.TargetCoordinateFloat = unitTarget.centerFloat;
                 float pipeOffset = 24f;
                 float pipeWidth = 4f;
                 pipeOffset *= 2f;
@@ -2189,17 +2188,17 @@ public class Tower : MonoBehaviour
                         switch (currentPipe)
                         {
                             case 0:
-                                weaponLauncher2.centerFloat = pipeLeft;
+                                weaponRocket.centerFloat = pipeLeft;
                                 currentPipe++;
                                 break;
 
                             case 1:
-                                weaponLauncher2.centerFloat = pipeCenter;
+                                weaponRocket.centerFloat = pipeCenter;
                                 currentPipe++;
                                 break;
 
                             case 2:
-                                weaponLauncher2.centerFloat = pipeRight;
+                                weaponRocket.centerFloat = pipeRight;
                                 currentPipe = 0;
                                 break;
                         }
@@ -2232,12 +2231,12 @@ public class Tower : MonoBehaviour
                     switch (currentPipe)
                     {
                         case 0:
-                            weaponLauncher2.centerFloat = new Vector2(leftX, leftY);
+                            weaponRocket.centerFloat = new Vector2(leftX, leftY);
                             currentPipe++;
                             break;
 
                         case 1:
-                            weaponLauncher2.centerFloat = new Vector2(rightX, rightY);
+                            weaponRocket.centerFloat = new Vector2(rightX, rightY);
                             currentPipe = 0;
                             break;
                     }
@@ -2250,7 +2249,7 @@ public class Tower : MonoBehaviour
                 }
                 // Registering in gEngine.arrayWeapon is what lets getUnitEnemyHealth subtract this
                 // projectile's damage from the target while it is in flight.
-                gEngine.SendMessage("setWeaponArray", weaponLauncher2);
+                gEngine.SendMessage("setWeaponArray", weaponRocket);
                 break;
 
             case TOWER_HOWITZER:
@@ -2264,13 +2263,13 @@ public class Tower : MonoBehaviour
                 // If the target is on the centre, the weapon's own default position is kept.
                 Vector2 offsetVec = unitTarget.centerFloat - centerFloat;
                 float lengthV = Mathf.Sqrt(offsetVec.x * offsetVec.x + offsetVec.y * offsetVec.y);
-                float offestV = 20f;
-                offestV *= 2f;
+                float offsetV = 20f;
+                offsetV *= 2f;
                 if (lengthV != 0f)
                 {
-                    float offestXV = (offestV * offsetVec.x / lengthV);
-                    float offsetYV = (offestV * offsetVec.y / lengthV);
-                    float startX3 = (centerFloat.x + offestXV);
+                    float offsetXV = (offsetV * offsetVec.x / lengthV);
+                    float offsetYV = (offsetV * offsetVec.y / lengthV);
+                    float startX3 = (centerFloat.x + offsetXV);
                     float startY3 = (centerFloat.y + offsetYV);
                     weaponMortar.centerFloat = new Vector2(startX3, startY3);
                 }
@@ -2353,7 +2352,7 @@ public class Tower : MonoBehaviour
                 unitTarget.delayCounter = TimeIceFlame;
                 float duration = unitTarget.ImagesMoveDuration;
                 duration /= unitTarget.delayFactorCurrent;
-                duration = (Mathf.Floor((float)(duration * STREAK_WIDTH_UNIT_DEFAULT)) / STREAK_WIDTH_UNIT_DEFAULT);
+                duration = (Mathf.Floor(duration * 10f) / 10f);
                 unitTarget.animationICESprite();
                 unitTarget.flameTowerStop();
                 if (!sndFire.isPlaying && gEngine.dataManager.isSound)
@@ -2391,7 +2390,7 @@ public class Tower : MonoBehaviour
                         unitEnemyTest.delayCounter = TimeIceFlame;
                         duration = unitEnemyTest.ImagesMoveDuration;
                         duration /= unitEnemyTest.delayFactorCurrent;
-                        duration = (Mathf.Floor((float)(duration * STREAK_WIDTH_UNIT_DEFAULT)) / STREAK_WIDTH_UNIT_DEFAULT);
+                        duration = (Mathf.Floor(duration * 10f) / 10f);
                         unitEnemyTest.animationICESprite();
                     }
                 }
@@ -2589,7 +2588,7 @@ public class Tower : MonoBehaviour
         if (particleFlamethrower != null)
         {
             Vector2 vectorRotate;
-            float alfa = 0.017453292f * angle;
+            float alfa = Mathf.Deg2Rad * angle;
             Vector2 tmpV = particleFlamethrower.worldVelocity;
             tmpV.Normalize();
             vectorRotate.x = tmpV.x * Mathf.Cos(alfa) - tmpV.y * Mathf.Sin(alfa);
@@ -2668,13 +2667,12 @@ public class Tower : MonoBehaviour
 
     /// <summary>
     /// Angle to the target in radians, shifted by π to match the sprite's orientation. Multiplying
-    /// by 57.29578 elsewhere converts it to degrees.
+    /// by Mathf.Rad2Deg elsewhere converts it to degrees.
     /// </summary>
     private float getDirectionUnitTarget(UnitEnemy unitTarget)
     {
         Vector2 vector = unitTarget.centerFloat - centerFloat;
-        float angle = gEngine.GetAngel(vector.x, vector.y) + M_PI;
-        return angle;
+        return gEngine.GetAngle(vector.x, vector.y) + M_PI;
     }
 
     /// <summary>
@@ -2686,7 +2684,7 @@ public class Tower : MonoBehaviour
     {
         float subVectorX = unitTarget.centerFloat.x - centerFloat.x;
         float subVectorY = unitTarget.centerFloat.y - centerFloat.y;
-        float distance = Mathf.Sqrt((float)(subVectorX * subVectorX + subVectorY * subVectorY));
+        float distance = Mathf.Sqrt(subVectorX * subVectorX + subVectorY * subVectorY);
         distance *= 2f;
         if ((FireRadius >= distance) && (FireRadiusInside < distance))
         {
@@ -2701,9 +2699,9 @@ public class Tower : MonoBehaviour
     /// </summary>
     private bool checkFireRadiusUnitTargetEx(Vector2 Target1, Vector2 Target2, float outRadius)
     {
-        float subVectorX = (float)Target1.x - (float)Target2.x;
-        float subVectorY = (float)Target1.y - (float)Target2.y;
-        float distance = Mathf.Sqrt((float)(subVectorX * subVectorX + subVectorY * subVectorY));
+        float subVectorX = Target1.x - Target2.x;
+        float subVectorY = Target1.y - Target2.y;
+        float distance = Mathf.Sqrt(subVectorX * subVectorX + subVectorY * subVectorY);
         distance *= 2f;
         if (outRadius >= distance)
         {
@@ -2726,10 +2724,10 @@ public class Tower : MonoBehaviour
         COUNT_NODES_POINT = 1;
         COUNT_LEVEL_LIGHTNING = 6;
         LENGTH_LIGHTNING = MAX_LENGTH_LIGHTNING;
-        MAX_WIDTH_LIGHTNING = TIME_FLAME_NOT_FOUND_TARGET;
+        MAX_WIDTH_LIGHTNING = 40;
         if (length > 50f)
         {
-            MAX_WIDTH_LIGHTNING = UNIT_TYPE_20;
+            MAX_WIDTH_LIGHTNING = 20;
         }
         // Bolt amplitude grows with bolt length and shrinks with range. Example: FireRadius 500, a
         // 100-unit bolt gets MAX_WIDTH_LIGHTNING 20, so width = 100*20/250 = 8. A 40-unit bolt

@@ -30,7 +30,7 @@ public class TraceShot : MonoBehaviour
 		Velosity = 30.0f;
 		
 		Vector2 TargetV = (TargetCoordinateFloat - centerFloat);
-		direction = gEngine.GetAngel(TargetV.x, TargetV.y);
+		direction = gEngine.GetAngle(TargetV.x, TargetV.y);
 		
 		// The +180 degrees matches the rotation used for enemy units, so the trace sprite faces
 		// along its flight.

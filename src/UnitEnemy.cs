@@ -355,7 +355,7 @@ public class UnitEnemy : MonoBehaviour
         controlPoints = levelData.PathMap[selectedPath, selectedPathRandom].PointsPath;
         
 		Vector2 StartV = controlPoints[counterAir + 1] - controlPoints[counterAir];
-		direction = gEngine.GetAngel(StartV.x, StartV.y);
+		direction = gEngine.GetAngle(StartV.x, StartV.y);
 		
         myTransform.eulerAngles = new Vector3(0.0f, 0.0f, direction * Mathf.Rad2Deg + 180);
       
@@ -725,7 +725,7 @@ public class UnitEnemy : MonoBehaviour
 			Vector2 newCenter = centerFloat + newDirection * Velosity;
 			
 			Vector2 newDirectionResult = newCenter - centerFloat;
-			direction = gEngine.GetAngel(newDirectionResult.x, newDirectionResult.y);
+			direction = gEngine.GetAngle(newDirectionResult.x, newDirectionResult.y);
 			
 			centerFloat = newCenter;
 		}

@@ -109,8 +109,8 @@ public class Weapon : MonoBehaviour {
 		//позиция пули
 		myTransform.position = new Vector3(centerFloat.x/scalePoints, centerFloat.y/scalePoints, Z_LAYER_WEAPON);  
 		Vector2 v1 = TargetCoordinateFloat - centerFloat;
-		direction = GetAngel(v1.x, v1.y);  // рассичтываем направление пули
-		// The Z rotation adds 180 degrees to the GetAngel result, so flight along +y gives 0
+		direction = GetAngle(v1.x, v1.y);  // рассичтываем направление пули
+		// The Z rotation adds 180 degrees to the GetAngle result, so flight along +y gives 0
 		// degrees and flight along -x gives 90. Update repeats this formula, so both must change
 		// together.
 		myTransform.eulerAngles = new Vector3(0, 0, direction * Mathf.Rad2Deg + M_PI*Mathf.Rad2Deg);
@@ -235,7 +235,7 @@ public class Weapon : MonoBehaviour {
 		v1.Normalize(); // нормализуем
 		Vector2 v2 = centerFloat + (v1 * Velosity);   // умножаем нормер на логическое  расстояние и прибавляем к трекробу
 		Vector2 v3 = v2 - centerFloat;
-		direction =  gEngine.GetAngel(v3.x, v3.y);
+		direction =  gEngine.GetAngle(v3.x, v3.y);
 		setDirectionPosition (centerFloat, v2);
 		centerFloat = v2;  // делаем присвоение теперь в центре v2
 	}
@@ -487,7 +487,7 @@ public class Weapon : MonoBehaviour {
 	}
 	
 	// функция определения угла поворота
-	public float GetAngel(float ax, float ay)   {
+	public float GetAngle(float ax, float ay)   {
 		// Negating the vector, taking atan of the slope, adding pi for the left half-plane and
 		// subtracting pi/2 gives -pi along +y and pi/2 along +x. Near-vertical vectors skip the
 		// division by a tiny ax.

@@ -1981,7 +1981,7 @@ public class gameEngine : MonoBehaviour  {
 	/// A nearly vertical vector (|x| &lt; 0.0001) gives +pi/2 or -pi/2 before that quarter turn is
 	/// taken off.
 	/// </summary>
-	public float GetAngel(float ax, float ay)
+	public float GetAngle(float ax, float ay)
 	{
 		ax = -ax;
 		ay = -ay;
@@ -2087,7 +2087,7 @@ public class gameEngine : MonoBehaviour  {
 				v.x = -v.x;
 				v.y = -v.y;												
 				destPointFloat = (destPointFloat + k * dist);
-				float angle = GetAngel(v.x, v.y);
+				float angle = GetAngle(v.x, v.y);
 				
 				Vector3 cursorPos = new Vector3((destPointFloat.x / scalePoints), (destPointFloat.y / scalePoints), Z_LAYER_UNIT);
 				
