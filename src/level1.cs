@@ -135,9 +135,9 @@ public class level1 : MonoBehaviour {
 		IsTowers[4] = -1;// not turret
 		IsTowers[5] = -1;// not turret
 		
-		// Two wave sets are kept, and mountNumberPrefab gives their count; index 1 holds the full
-		// fifteen waves and index 0 a short four-wave set.
-		arrayWaves = new LevelData.THE_WAVES[mountNumberPrefab];
+		// One wave set per route, CountPathLevel in all; index 1 holds the full fifteen waves and
+		// index 0 a short four-wave set.
+		arrayWaves = new LevelData.THE_WAVES[CountPathLevel];
 		//#0
 		arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT = 1.5f;
 		arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT_POW = 2.1f;
@@ -176,8 +176,8 @@ public class level1 : MonoBehaviour {
 		arrayWaves[1].WAVES[12] = "21(0.30), 6(0.40), 5(0.30)";
 		arrayWaves[1].WAVES[13] = "22(0.6),  2(0.05), 6(0.3), 2(0.05)";
 		arrayWaves[1].WAVES[14] = "16(0.01)";
-		// One row per wave with two columns; every wave here uses route sets 0 and 1.
-		THE_WAVES_PATH = new int[countWaves,2];// + levelData.THE_WAVES_PATH = THE_WAVES_PATH;
+		// One row per wave and one column per route.
+		THE_WAVES_PATH = new int[countWaves,CountPathLevel];// + levelData.THE_WAVES_PATH = THE_WAVES_PATH;
 		THE_WAVES_PATH[0,0] = 0;
 		THE_WAVES_PATH[1,0] = 0;
 		THE_WAVES_PATH[2,0] = 0;
@@ -263,9 +263,7 @@ public class level1 : MonoBehaviour {
 		// Waves
 		levelData.THE_WAVES_PATH = THE_WAVES_PATH; // [0,0]=0,[0,1]=1, ... [14,0]=0,[14,1]=1
 		levelData.arrayWaves = arrayWaves; // all waves for game
-		// Written as a literal; keep it in step with countWaves and with the length of the wave
-		// strings.
-		levelData.countWaves = 15;
+		levelData.countWaves = countWaves;
 		levelData.mountNumberPrefab = mountNumberPrefab;
 		
 		LevelData.THE_WAVES[] waves = arrayWaves;

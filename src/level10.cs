@@ -152,7 +152,7 @@ public class level10 : MonoBehaviour {
 
         // Two wave lists are used, matching CountPathLevel. Each struct element is written field
         // by field, since the array starts with default values.
-        arrayWaves = new LevelData.THE_WAVES[2];
+        arrayWaves = new LevelData.THE_WAVES[CountPathLevel];
         arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT = 1;
         arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT_POW = 2.0f;
         arrayWaves[0].DIFFICULTY_INTERVAL_COEFFICIENT_POW = 2.0f;
@@ -192,7 +192,7 @@ public class level10 : MonoBehaviour {
         
         // The table has one row per wave and two columns. Column 0 is 0 or 1 depending on the
         // wave, while column 1 is 1 for every wave.
-        THE_WAVES_PATH = new int[countWaves, 2];
+        THE_WAVES_PATH = new int[countWaves, CountPathLevel];
         THE_WAVES_PATH[ 0,0] = 0;
         THE_WAVES_PATH[ 1,0] = 0;
         THE_WAVES_PATH[ 2,0] = 0;

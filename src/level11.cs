@@ -80,7 +80,7 @@ public class level11 : MonoBehaviour {
 		arrayWaves[1].START_INTERVAL = 30;
 		arrayWaves[1].WAVES = new string[]{"3", "4", "4, 19", "5", "5(0.5), 2(0.05)", "6", "16(0.01)"};
 		
-		THE_WAVES_PATH = new int[countWaves,2];
+		THE_WAVES_PATH = new int[countWaves,CountPathLevel];
 		for(int w = 0; w < countWaves; w++)
 		{
 			THE_WAVES_PATH[w,0] = (w == 3 || w == 7) ? 1 : 0;

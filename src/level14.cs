@@ -80,7 +80,7 @@ public class level14 : MonoBehaviour {
 		arrayWaves[1].START_INTERVAL = 30;
 		arrayWaves[1].WAVES = new string[]{"4", "5", "5, 19", "6", "6(0.5), 2(0.05)", "7", "16(0.01)"};
 		
-		THE_WAVES_PATH = new int[countWaves,2];
+		THE_WAVES_PATH = new int[countWaves,CountPathLevel];
 		for(int w = 0; w < countWaves; w++)
 		{
 			THE_WAVES_PATH[w,0] = (w == 3 || w == 7) ? 1 : 0;

@@ -80,7 +80,7 @@ public class level18 : MonoBehaviour {
 		arrayWaves[1].START_INTERVAL = 30;
 		arrayWaves[1].WAVES = new string[]{"5", "6", "6, 19", "7", "7(0.5), 2(0.05)", "8", "16(0.01)"};
 		
-		THE_WAVES_PATH = new int[countWaves,2];
+		THE_WAVES_PATH = new int[countWaves,CountPathLevel];
 		for(int w = 0; w < countWaves; w++)
 		{
 			THE_WAVES_PATH[w,0] = (w == 3 || w == 7) ? 1 : 0;

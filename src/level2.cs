@@ -195,10 +195,9 @@ public class level2 : MonoBehaviour
         this.arrayWaves[2].WAVES[9] = "5";
         this.arrayWaves[2].WAVES[10] = "21, 6, 4";
         this.arrayWaves[2].WAVES[11] = "7";
-        // There are countWaves rows, one per wave, and MAX_ALTERNATIVE_PATH - 1 = 3 columns. Only
-        // columns 0 to 2 are set, and every entry is 0 or 1. The row count must stay equal to
-        // countWaves.
-        this.THE_WAVES_PATH = new int[countWaves, MAX_ALTERNATIVE_PATH - 1];
+        // There are countWaves rows, one per wave, and CountPathLevel columns, one per route.
+        // Every entry is 0 or 1.
+        this.THE_WAVES_PATH = new int[countWaves, CountPathLevel];
 
         this.THE_WAVES_PATH[0, 0] = 0;
         this.THE_WAVES_PATH[1, 0] = 0;

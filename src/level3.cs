@@ -139,8 +139,8 @@ public class level3 : MonoBehaviour {
 		IsTowers[ 4 ]                               				  = -1;
 		IsTowers[ 5 ]                               				  = -1;
 
-		// One entry per difficulty; THE_WAVES_PATH has one column for each of these three.
-		arrayWaves                                                = new LevelData.THE_WAVES[3];
+		// One entry per route; THE_WAVES_PATH has one column for each of these three.
+		arrayWaves                                                = new LevelData.THE_WAVES[CountPathLevel];
 		// The setters write straight into the array element, so THE_WAVES must be a struct for
 		// these assignments to work without a separate new.
 		arrayWaves[ 0 ].DIFFICULTY_COUNT_COEFFICIENT              = 1.3f;
@@ -205,7 +205,7 @@ public class level3 : MonoBehaviour {
 
         		
         // One row per wave and one column per difficulty. The values here are only 0 and 1.
-        THE_WAVES_PATH  = new int[countWaves, 3];
+        THE_WAVES_PATH  = new int[countWaves, CountPathLevel];
         // In the first column nearly every wave gets 0; 1 appears only at waves 9, 13, 16, 18, 19,
         // 21 and 23.
         THE_WAVES_PATH[ 0,  0 ] = 0;

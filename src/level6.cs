@@ -123,9 +123,9 @@ public class level6 : MonoBehaviour {
 			, MAX_ALTERNATIVE_PATH
 			, MAX_ALTERNATIVE_PATH
 			, MAX_ALTERNATIVE_PATH};
-		// Two stages; stage 1's wave list has countWaves entries, matching the rows of
+		// One wave list per route; route 1's list has countWaves entries, matching the rows of
 		// THE_WAVES_PATH.
-		arrayWaves = new LevelData.THE_WAVES[2];
+		arrayWaves = new LevelData.THE_WAVES[CountPathLevel];
 		
 		arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT		=  1.3f;
 		arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT_POW	=  2.0f;
@@ -188,7 +188,7 @@ public class level6 : MonoBehaviour {
 		
 		// One row per wave, so the row count must stay equal to countWaves (30) and to the length
 		// of arrayWaves[1].WAVES.
-		THE_WAVES_PATH = new int[countWaves, 2] {
+		THE_WAVES_PATH = new int[countWaves, CountPathLevel] {
 			{0,  1}		//0
 			, { 0, 1   }		//1
 			, { 0, 1   }		//2

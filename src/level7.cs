@@ -258,7 +258,7 @@ public class level7 : MonoBehaviour
 
             // Indexed [wave, column]. Column 0 is the original path, column 1 the binary path and
             // column 2 the additional path, and each cell is 0 or 1.
-            THE_WAVES_PATH = new int[countWaves,3];
+            THE_WAVES_PATH = new int[countWaves,CountPathLevel];
 			//original
             THE_WAVES_PATH[0,0] = 0;
             THE_WAVES_PATH[1,0] = 0;

@@ -1290,9 +1290,9 @@ public class level8 : MonoBehaviour {
 		IsTowers[4] = 4;
 		IsTowers[5] = 4;
 		
-		// One wave set per difficulty slot, four in all, matching MAX_ALTERNATIVE_PATH. The
-		// elements are written in place without being constructed first.
-		arrayWaves = new LevelData.THE_WAVES[MAX_ALTERNATIVE_PATH];
+		// One wave set per route, four in all, matching CountPathLevel. The elements are written
+		// in place without being constructed first.
+		arrayWaves = new LevelData.THE_WAVES[CountPathLevel];
 		
 		arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT = 1.5f;
 		arrayWaves[0].DIFFICULTY_COUNT_COEFFICIENT_POW = 1.8f;
@@ -1383,7 +1383,7 @@ public class level8 : MonoBehaviour {
 		
 		// Rows are wave numbers 0 to 29 (countWaves) and columns are the four routes of a group. A
 		// 1 in a cell turns that route on for that wave, and a 0 leaves it off.
-		THE_WAVES_PATH = new int[countWaves, 4];
+		THE_WAVES_PATH = new int[countWaves, CountPathLevel];
 		
 		// Column 0 is set to 1 only on a few waves. Columns 2 and 3 alternate starting with 0, and
 		// column 1 alternates starting with 1. That means every wave has at least one route set.
@@ -1535,11 +1535,9 @@ public class level8 : MonoBehaviour {
 		levelData.Leaderboards_ID_HARD = Leaderboards_ID_HARD;
 		levelData.Leaderboards_ID_MEDIUM = Leaderboards_ID_MEDIUM;		
 		levelData.MapName = MapName;
-		// Set from MAX_ALTERNATIVE_PATH rather than the public CountPathLevel constant. Both are
-		// 4, so changing only one of them leaves the other unused here.
-		levelData.CountPathLevel = MAX_ALTERNATIVE_PATH;				
+		levelData.CountPathLevel = CountPathLevel;				
 		// A 4 by 4 grid of route groups and routes. It must exist before fillPath writes into it.
-		levelData.PathMap = new LevelData.PATH_POINTS[MAX_ALTERNATIVE_PATH, MAX_ALTERNATIVE_PATH];		
+		levelData.PathMap = new LevelData.PATH_POINTS[CountPathLevel, MAX_ALTERNATIVE_PATH];		
 		// bytesGrid has to be assigned on the component. When it is left unassigned, reading
 		// .bytes throws and the rest of the setup is skipped.
 		levelData.bytesGrid = bytesGrid.bytes;
@@ -1565,9 +1563,7 @@ public class level8 : MonoBehaviour {
 		levelData.THE_WAVES_PATH = THE_WAVES_PATH;
 		levelData.arrayWaves = arrayWaves;
 		levelData.countWaves = countWaves;
-		// Also set from MAX_ALTERNATIVE_PATH, not from the private mountNumberPrefab constant.
-		// Both equal 4.
-		levelData.mountNumberPrefab = MAX_ALTERNATIVE_PATH;
+		levelData.mountNumberPrefab = mountNumberPrefab;
 		
 		// Runs last, because it receives arrayWaves and follows the path grid and wave tables
 		// assigned above.

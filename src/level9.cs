@@ -731,9 +731,9 @@ public class level9 : MonoBehaviour {
 		IsTowers[5] = 4;
 		
 		
-		// One entry per difficulty, in the same 0 = easy, 1 = medium, 2 = hard order as the path
-		// rows. The fields are set in place, so THE_WAVES must be a value type.
-		arrayWaves = new LevelData.THE_WAVES[ 3 ];
+		// One entry per route, in the same order as the path rows. The fields are set in place,
+		// so THE_WAVES must be a value type.
+		arrayWaves = new LevelData.THE_WAVES[ CountPathLevel ];
 		
 		arrayWaves[ 0 ].DIFFICULTY_COUNT_COEFFICIENT = 1.3f;
 		arrayWaves[ 0 ].DIFFICULTY_COUNT_COEFFICIENT_POW = 2;
@@ -794,7 +794,7 @@ public class level9 : MonoBehaviour {
 		
 		// Rows are waves and columns are the three path rows. A 1 enables that route for the wave.
 		// The row count must equal countWaves, or the array initializer will not compile.
-		THE_WAVES_PATH = new int[ countWaves, 3 ]
+		THE_WAVES_PATH = new int[ countWaves, CountPathLevel ]
 			{{0,1,0}, {0,0,1}, 
 				{0,1,1}, {0,0,1},
 				{1,1,0}, {0,0,1},

@@ -303,7 +303,7 @@ public class level4 : MonoBehaviour
 	   /** countWaves длинна 30, mountNumberPrefab***/
 
 
-        THE_WAVES_PATH = new int[30,3];
+        THE_WAVES_PATH = new int[countWaves, CountPathLevel];
         // The first index is the wave, 0 to 29, and the second is the route, 0 to 2. Each cell
         // holds 0 or 1. The 30 rows match countWaves, and the 3 columns match CountPathLevel and
         // mountNumberPrefab, so all of these must change together.
