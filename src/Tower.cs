@@ -1462,7 +1462,7 @@ public class Tower : MonoBehaviour
     {
         float unitEnemyTestHealthCurrent = unitEnemyTest.HealthCurrent;
         Weapon weaponTest;
-        var weaponArray = gEngine.arrayWeapon;
+        Weapon[] weaponArray = gEngine.arrayWeapon;
         for (int index = 0; index < weaponArray.Length; index++)
         {
             if (weaponArray[index] == null)

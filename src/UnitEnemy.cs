@@ -251,7 +251,7 @@ public class UnitEnemy : MonoBehaviour
 		if(gEngine.dataManager.levelDifficultyValue == DifficultyEasy)
 			k0 = 0.8f;
 		if(gEngine.dataManager.levelDifficultyValue == DifficultyMedium)
-			k0 = DifficultyHard;
+			k0 = 0.9f;
 		
 		// Score is taken from table health before difficulty scaling, e.g. 250 health on easy
 		// gives 250*0.8/100 = 2; it is never below 1.
@@ -455,35 +455,35 @@ public class UnitEnemy : MonoBehaviour
 			streakSize = 0.4f;
 			// Air tracks are raised by a quarter of the sprite height in world units to sit on the
 			// hull.
-			streakHeigh = (float)height / scalePoints / 4;
+			streakHeigh = height / scalePoints / 4;
 			break;
 		case UNIT_TYPE_AIR_2:
 			tmpBloodTrack = StreakTrackAirPrefab;
 			streakX = 0.25f;
 			streakY = 150f;
 			streakSize = 0.45f;
-			streakHeigh = (float)height / scalePoints / 4;
+			streakHeigh = height / scalePoints / 4;
 			break;
 		case UNIT_TYPE_AIR_3:
 			tmpBloodTrack = StreakTrackAirPrefab;
 			streakX = 0.2f;
 			streakY = 150f;
 			streakSize = 0.45f;
-			streakHeigh = (float)height / scalePoints / 4;
+			streakHeigh = height / scalePoints / 4;
 			break;
 		case UNIT_TYPE_AIR_4:
 			tmpBloodTrack = StreakTrackAirPrefab;
 			streakX = 0.35f;
 			streakY = 150f;
 			streakSize = 0.5f;
-			streakHeigh = (float)height / scalePoints / 4;
+			streakHeigh = height / scalePoints / 4;
 			break;
 		case UNIT_TYPE_AIR_5:
 			tmpBloodTrack = StreakTrackAirPrefab;
 			streakX = 0.6f;
 			streakY = 150f;
 			streakSize = 0.5f;
-			streakHeigh = (float)height / scalePoints / 4;
+			streakHeigh = height / scalePoints / 4;
 			break;
 		}
 		
@@ -649,7 +649,7 @@ public class UnitEnemy : MonoBehaviour
 		Velosity = MaxVelosity * delayFactorCurrent;
 		
 		
-		float Rast = (float)Vector2.Distance(TargetCoordinateFloat, centerFloat);
+		float Rast = Vector2.Distance(TargetCoordinateFloat, centerFloat);
 		// When the next target is within one step, path points are taken until their distance sum
 		// from the current position passes Velosity, so short segments are skipped without a
 		// pause.
@@ -789,8 +789,8 @@ public class UnitEnemy : MonoBehaviour
 				//этот юнит создает будет создавать юниты определённого типа при разрушении
 				switch (UnitType)
 				{
-					case 3:
-					case 19:
+					case UNIT_TYPE_3:
+					case UNIT_TYPE_19:
 					{
 						// Howitzer kills spawn no soldiers. Otherwise Random.Range(0, n) gives 0
 						// to n-1, and a 0 spawns none; e.g. n=3 gives 0, 1 or 2 soldiers of type
@@ -805,7 +805,7 @@ public class UnitEnemy : MonoBehaviour
 						}
 						break;
 					}
-					case 4:
+					case UNIT_TYPE_4:
 					{
 						if(typeSourceUnit == TOWER_HOWITZER)
 							break;
@@ -817,7 +817,7 @@ public class UnitEnemy : MonoBehaviour
 						}
 						break;
 					}
-					case 20:
+					case UNIT_TYPE_20:
 					{
 						if(typeSourceUnit == TOWER_HOWITZER)
 							break;
@@ -829,7 +829,7 @@ public class UnitEnemy : MonoBehaviour
 						}
 						break;
 					}
-					case 5:
+					case UNIT_TYPE_5:
 					{
 						if(typeSourceUnit == TOWER_HOWITZER)
 							break;
@@ -841,7 +841,7 @@ public class UnitEnemy : MonoBehaviour
 						}
 						break;
 					}
-					case 21:
+					case UNIT_TYPE_21:
 					{
 						if(typeSourceUnit == TOWER_HOWITZER)
 							break;
@@ -853,8 +853,8 @@ public class UnitEnemy : MonoBehaviour
 						}
 						break;
 					}
-					case 6:
-					case 22:
+					case UNIT_TYPE_6:
+					case UNIT_TYPE_22:
 					{
 						if(typeSourceUnit == TOWER_HOWITZER)
 							break;
@@ -1042,7 +1042,7 @@ public class UnitEnemy : MonoBehaviour
         }
 		if(HealthCurrent > EPSILON && progressBarHealth != null)
 		{
-	        progressBarHealth.progress = (float)HealthCurrent / (float)HealthFull;
+	        progressBarHealth.progress = HealthCurrent / HealthFull;
 	        // Keeps the health bar shown for 2 seconds after the last hit.
 	        progressBarHealth.time = Time.time + 2.0f;
 	        

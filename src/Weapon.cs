@@ -387,7 +387,7 @@ public class Weapon : MonoBehaviour {
 		// With removeWeapon's arguments 180 and 230, the scale lands between 1.80 and 2.29.
 		float scale = random/100.0f;
 		sprite.transform.localScale = new Vector3(scale, scale, 1);
-		myTransform.eulerAngles = new Vector3(0, 0, (float)Random.Range(0, 360));	// случайное направление спрайта
+		myTransform.eulerAngles = new Vector3(0, 0, Random.Range(0, 360));	// случайное направление спрайта
 		timeStampSprite = Time.time;
 		// Extends the object's lifetime so it outlives the mark.
 		if (MaxEnergyParticle < (durationSprite+durationFadeSprite))		// задаем количество итераций на унчтожение
@@ -493,19 +493,19 @@ public class Weapon : MonoBehaviour {
 		// division by a tiny ax.
 		ax = -ax;
 		ay = -ay;
-		float angel;
+		float angle;
 		if (absf(ax) > EPSILON)	{
-			angel = ay / ax;
-			angel = Mathf.Atan (angel);
+			angle = ay / ax;
+			angle = Mathf.Atan (angle);
 			if (ax < 0)
-				angel += M_PI;
+				angle += M_PI;
 		} else {
 			if (ay > 0) 
-				angel = M_PI_2;
+				angle = M_PI_2;
 			else 
-				angel = -M_PI_2;
+				angle = -M_PI_2;
 		}
-		angel -= M_PI_2;
-		return angel;
+		angle -= M_PI_2;
+		return angle;
 	}
 }

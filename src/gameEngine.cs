@@ -2186,10 +2186,10 @@ public class gameEngine : MonoBehaviour  {
 		// Example: 40% of gameGlobalTimeMax gives 300 - 120 = 180. At or past the max, nothing is
 		// added.
 		float k1 = (float) gameGlobalTime / (float) levelData.gameGlobalTimeMax;
-		int M_PRACE_Score = (int) (MAX_COUNTER_CURSOR_TARGET - MAX_COUNTER_CURSOR_TARGET * k1);
-		if (M_PRACE_Score > 0)
+		int timeScore = (int) (300 - 300 * k1);
+		if (timeScore > 0)
 		{
-			scores += M_PRACE_Score;
+			scores += timeScore;
 		}
 		
 		// The level achievement depends on countRemoveBoss still being 0.
@@ -2205,7 +2205,7 @@ public class gameEngine : MonoBehaviour  {
 		// level 3 reports 40.
 		if (HealthCurrent == levelData.Health)
 		{
-			float kk = ((dataManager.currentlevel + 1) * UNIT_TYPE_10);
+			float kk = ((dataManager.currentlevel + 1) * 10);
 			OpenFeintController.UpdateAchievement(IDEAL_AchievementId, kk);
 		}
 		
@@ -2231,7 +2231,7 @@ public class gameEngine : MonoBehaviour  {
 		}
 		
 		dataManager.levelHealth[dataManager.currentlevel-1] = HealthCurrent;
-		if (dataManager.currentlevel == UNIT_TYPE_10)
+		if (dataManager.currentlevel == 10)
 		{
 			dataManager.isAllOpenLevels = true;
 		}
@@ -2419,10 +2419,10 @@ public class gameEngine : MonoBehaviour  {
 		gameStateData = new global::GAMESTATEDATA();
 		gameStateData.currentIndex = new int[MAX_PATH_LEVEL];
 		gameStateData.TowerData = new global::GAMESTATEDATA.TOWER_DATA[MAX_TOWERS];
-		// The unit table has TIME_WAIT_NEXT_WAVE (330) slots. Ground units keep their array index
-		// (0..299). Air units then take the first free slots after them, so 300 ground plus 30 air
-		// fits exactly.
-		gameStateData.UnitData = new global::GAMESTATEDATA.UNIT_DATA[TIME_WAIT_NEXT_WAVE];		
+		// The unit table has MAX_UNITS + MAX_UNITS_AIR (330) slots. Ground units keep their array
+		// index (0..299). Air units then take the first free slots after them, so 300 ground plus
+		// 30 air fits exactly.
+		gameStateData.UnitData = new global::GAMESTATEDATA.UNIT_DATA[MAX_UNITS + MAX_UNITS_AIR];		
 
 		gameStateData.Health = HealthCurrent;
 		gameStateData.Score = scores;
@@ -2493,7 +2493,7 @@ public class gameEngine : MonoBehaviour  {
 				{					
 					// Air units fill empty slots, so the loader cannot rely on slot numbers. It
 					// uses the saved isAir flag to send each unit back to the right array.
-					for (int w = 0; w < TIME_WAIT_NEXT_WAVE; w++)
+					for (int w = 0; w < MAX_UNITS + MAX_UNITS_AIR; w++)
 					{
 						if (gameStateData.UnitData[w].UnitType == 0)
 						{						
@@ -2607,16 +2607,16 @@ public class gameEngine : MonoBehaviour  {
 			levelData.arrayWaves[x].currentIndex = gameStateData.currentIndex[x];
 		}
 		
-		for (int j = 0; j < TIME_WAIT_NEXT_WAVE; j++)
+		for (int j = 0; j < MAX_UNITS + MAX_UNITS_AIR; j++)
 		{			
 			if (gameStateData.UnitData[j].UnitType != 0)
 			{
 				UnitEnemy unitEnemyNew = createUnitEnemy(gameStateData.UnitData[j].UnitType, gameStateData.UnitData[j].selectedPath, gameStateData.UnitData[j].selectedPathRandom);
 				unitEnemyNew.centerFloat = new Vector2(gameStateData.UnitData[j].centerFloat_x, gameStateData.UnitData[j].centerFloat_y);
 				unitEnemyNew.transform.position = new Vector3(gameStateData.UnitData[j].position_x, gameStateData.UnitData[j].position_y, gameStateData.UnitData[j].position_z);
-				// The saved direction is in radians. 57.29578 is 180/pi, and 180 degrees is added
+				// The saved direction is in radians. Mathf.Rad2Deg is 180/pi, and 180 degrees is added
 				// to give the sprite its facing.
-				unitEnemyNew.transform.eulerAngles = new Vector3(0, 0, gameStateData.UnitData[j].direction * (float)57.29578) + new Vector3(0, 0, 180);
+				unitEnemyNew.transform.eulerAngles = new Vector3(0, 0, gameStateData.UnitData[j].direction * Mathf.Rad2Deg) + new Vector3(0, 0, 180);
 				unitEnemyNew.UnitType = gameStateData.UnitData[j].UnitType;
 				unitEnemyNew.isAnimated = gameStateData.UnitData[j].isAnimated;
 				unitEnemyNew.imageName = gameStateData.UnitData[j].imageName;
