@@ -319,7 +319,7 @@ public class AutoResizePanel : MonoBehaviour {
 		panelSprite.transform.localPosition = new Vector3(x * W, y * H, z );
 		panelSprite.scale = new Vector3( H, H, H);
 		
-        BoxCollider panelBoxCollider = panelSprite.GetComponent<BoxCollider>() as BoxCollider;
+        BoxCollider panelBoxCollider = panelSprite.GetComponent<BoxCollider>();
 		
 		if( panelBoxCollider != null) {
 			// The first call stores the collider's authored size on the sprite as a base; later
@@ -347,7 +347,7 @@ public class AutoResizePanel : MonoBehaviour {
 		panelSprite.transform.localPosition = new Vector3(x * (W / WSave), y * H, z );
 		panelSprite.scale = new Vector3( H, H, H);
 		
-        BoxCollider panelBoxCollider = panelSprite.GetComponent<BoxCollider>() as BoxCollider;
+        BoxCollider panelBoxCollider = panelSprite.GetComponent<BoxCollider>();
 		
 		if( panelBoxCollider != null) {
 			if( panelSprite.sizeBoxCollider.x == 0 && panelSprite.sizeBoxCollider.y == 0) {

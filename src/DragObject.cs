@@ -42,7 +42,7 @@ public class DragObject : MonoBehaviour {
      
       GameObject found = GameObject.FindGameObjectWithTag ("Engine");
 			if( found != null) {
-        gEngine = found.GetComponent<gameEngine>() as gameEngine;
+        gEngine = found.GetComponent<gameEngine>();
 			}
       
       isTap = false;
@@ -95,7 +95,7 @@ public class DragObject : MonoBehaviour {
                   GameObject[] towers = GameObject.FindGameObjectsWithTag ("Tower");
                   if(towers != null) {
                     for(int i = 0; i < towers.Length; i++) {
-                      Tower _ts = towers[i].GetComponent<Tower>() as Tower;
+                      Tower _ts = towers[i].GetComponent<Tower>();
                       // Towers mid-upgrade keep their radius visible.
                       if (_ts.isEnable)
                         if(_ts.isUpgrade == UPGRADE_STATUS_FREE)

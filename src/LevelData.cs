@@ -688,7 +688,7 @@ private const int MAX_ALTERNATIVE_PATH = 4;
 			UNIT_SPEED[i] = unitEnemyData[i].VELOSITY;
 			// Health relative to 100, e.g. a 3200-health type gives 32; larger values mean fewer
 			// units and longer spacing.
-			COEFF[i] = unitEnemyData[i].HEALTH / 100;
+			COEFF[i] = unitEnemyData[i].HEALTH / BASE_HEALTH;
 			UNIT_HEALTH[i] = unitEnemyData[i].HEALTH;
 		}
 		
