@@ -2670,7 +2670,7 @@ public class gameEngine : MonoBehaviour  {
 				createdTower.isShowRadius = false;
 				// The upgrade flag is cleared while radii are set up, then replaced with the saved
 				// value just below.
-				createdTower.isUpgrade = 0;
+				createdTower.isUpgrade = UPGRADE_STATUS_FREE;
 				createdTower.setTowerRadiusColor(createdTower.radarSuccess);
 				createdTower.setTowerRadius();
 				createdTower.setTowerBaseRadius();
