@@ -1,4 +1,4 @@
-// Jobs 5 and 15: every level's game scene loads with its own data, and the HUD is laid out.
+// Every level's game scene loads with its own data, and the HUD is laid out.
 using UnityEngine;
 using Xunit;
 

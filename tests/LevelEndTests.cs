@@ -1,4 +1,4 @@
-// Jobs 12 and 13: the level's end, and saving and continuing a game.
+// The level's end, and saving and continuing a game.
 using System.IO;
 using System.Linq;
 using UnityEngine;

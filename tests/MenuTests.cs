@@ -1,4 +1,4 @@
-// Jobs 1-4 and 14: the splash screen, main menu, level select, loading screen and the settings file.
+// The splash screen, main menu, level select, loading screen and the settings file.
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 7 (kills), 8, 9 and 10: placing towers, each tower's fight, and the tower panel.
+// Placing towers, each tower's fight, and the tower panel.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 6, 7 and 11: waves, enemy units walking their paths, and the game controls.
+// Waves, enemy units walking their paths, and the game controls.
 using System.Linq;
 using UnityEngine;
 using Xunit;
