@@ -118,8 +118,7 @@ namespace UnityEngine
 					var ps = m.GetParameters();
 					if (ps.Length > 1 || (ps.Length == 1 && hasValue && value != null && !ps[0].ParameterType.IsInstanceOfType(value))) continue;
 					received = true;
-					try { m.Invoke(c, ps.Length == 1 ? new[] { hasValue ? value : null } : null); }
-					catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+					PlayerLoop.Invoke(m, c, ps.Length == 1 ? new[] { hasValue ? value : null } : null);
 					break;
 				}
 			}
@@ -223,25 +222,20 @@ namespace UnityEngine
 			get { return parentT == null ? localEulerAngles : parentT.eulerAngles + localEulerAngles; }
 			set { localEulerAngles = parentT == null ? value : value - parentT.eulerAngles; }
 		}
-		public Vector3 TransformPoint(Vector3 p)
+		/// <summary>p turned by degrees about z.</summary>
+		static Vector3 Turn(Vector3 p, float degrees)
 		{
-			p = Vector3.Scale(p, lossyScale);
-			float a = eulerAngles.z * Mathf.Deg2Rad, c = Mathf.Cos(a), s = Mathf.Sin(a);
-			return new Vector3(p.x * c - p.y * s, p.x * s + p.y * c, p.z) + position;
+			float a = degrees * Mathf.Deg2Rad, c = Mathf.Cos(a), s = Mathf.Sin(a);
+			return new Vector3(p.x * c - p.y * s, p.x * s + p.y * c, p.z);
 		}
+		public Vector3 TransformPoint(Vector3 p) { return Turn(Vector3.Scale(p, lossyScale), eulerAngles.z) + position; }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			p = p - position;
-			float a = -eulerAngles.z * Mathf.Deg2Rad, c = Mathf.Cos(a), s = Mathf.Sin(a);
-			Vector3 r = new Vector3(p.x * c - p.y * s, p.x * s + p.y * c, p.z), sc = lossyScale;
+			Vector3 r = Turn(p - position, -eulerAngles.z), sc = lossyScale;
 			return new Vector3(r.x / sc.x, r.y / sc.y, sc.z == 0 ? r.z : r.z / sc.z);
 		}
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 v)
-		{
-			float a = eulerAngles.z * Mathf.Deg2Rad, c = Mathf.Cos(a), s = Mathf.Sin(a);
-			position = position + new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z);
-		}
+		public void Translate(Vector3 v) { position = position + Turn(v, eulerAngles.z); }
 	}
 
 	public class Behaviour : Component

@@ -98,8 +98,13 @@ namespace UnityEngine
 		static void Call(MonoBehaviour mb, string name)
 		{
 			var m = Methods(mb.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 0);
-			if (m == null) return;
-			try { m.Invoke(mb, null); }
+			if (m != null) Invoke(m, mb, null);
+		}
+
+		/// <summary>Calls a script's method; what it throws comes out as itself, as from a direct call.</summary>
+		internal static void Invoke(MethodInfo m, object target, object[] args)
+		{
+			try { m.Invoke(target, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 		}
 
