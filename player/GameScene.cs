@@ -129,6 +129,9 @@ public partial class Player
 		return go;
 	}
 
+	// Each panel's objects hang under a holder that undoes the offset gameEngine gives the panel,
+	// so that AutoResizePanel places them from the camera's centre. The right and setting panels'
+	// holders are also 0.3 units nearer the camera, so that at z 0 they are behind it (hidden).
 	static GameObject PanelDown(GameObject engine)
 	{
 		var panel = Obj("PanelDown", null, 0, 0, 0, null);
@@ -163,11 +166,6 @@ public partial class Player
 		Collider("ColliderUpPanel", p, 8.9f, 0.9f);
 		return panel;
 	}
-
-	// Each panel's objects hang under a holder that undoes the offset gameEngine gives the panel,
-	// so that AutoResizePanel places them from the camera's centre. The right and setting panels'
-	// holders are also 0.3 units nearer the camera, so that at z 0 they are behind it (hidden).
-
 
 	static GameObject PanelRight(GameObject engine, float x)
 	{

@@ -2614,8 +2614,8 @@ public class gameEngine : MonoBehaviour  {
 				UnitEnemy unitEnemyNew = createUnitEnemy(gameStateData.UnitData[j].UnitType, gameStateData.UnitData[j].selectedPath, gameStateData.UnitData[j].selectedPathRandom);
 				unitEnemyNew.centerFloat = new Vector2(gameStateData.UnitData[j].centerFloat_x, gameStateData.UnitData[j].centerFloat_y);
 				unitEnemyNew.transform.position = new Vector3(gameStateData.UnitData[j].position_x, gameStateData.UnitData[j].position_y, gameStateData.UnitData[j].position_z);
-				// The saved direction is in radians. Mathf.Rad2Deg is 180/pi, and 180 degrees is added
-				// to give the sprite its facing.
+				// The saved direction is in radians. Mathf.Rad2Deg is 180/pi, and 180 degrees is
+				// added to give the sprite its facing.
 				unitEnemyNew.transform.eulerAngles = new Vector3(0, 0, gameStateData.UnitData[j].direction * Mathf.Rad2Deg) + new Vector3(0, 0, 180);
 				unitEnemyNew.UnitType = gameStateData.UnitData[j].UnitType;
 				unitEnemyNew.isAnimated = gameStateData.UnitData[j].isAnimated;
